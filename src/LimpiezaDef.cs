@@ -2,13 +2,6 @@ namespace OliviaAddIn
 {
     using System.Data.SqlClient;
 	using System.Data.SqlTypes;
-    using Analysis = SisNetBase.Analysis;
-    using Dialogs = SisNetBase.Dialogs;
-    using Maps = SisNetBase.Maps;
-    using Sgbd = SisNetBase.Sgbd;
-    using Stud3D = Stud3DLib;
-    using Tables = SisNetBase.Tables;
-    using Views = SisNetBase.Views;
     using ESRI.ArcGIS.Geometry;
 
     public static class LimpiezaDef

@@ -16,7 +16,6 @@ using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.CatalogUI;
 using ESRI.ArcGIS.Output;
 using ESRI.ArcGIS.ADF.COMSupport;
-using ADF = ESRI.ArcGIS.ADF.CATIDs;
 using System.Drawing.Imaging;
 using ESRI.ArcGIS.Geoprocessing;
 using System.Runtime.InteropServices.ComTypes;

@@ -1,6 +1,4 @@
 using System.Windows.Forms.VisualStyles;
-using LimpiezaD = OliviaAddIn.Definiciones.Limpieza;
-using RecogidaD = OliviaAddIn.Definiciones.Recogida;
 
 namespace OliviaAddIn
 {

@@ -1,5 +1,4 @@
 using ESRI.ArcGIS.Geometry;
-using LimpiezaDef = OliviaAddIn.Definiciones.Limpieza;
 
 namespace OliviaAddIn
 {

@@ -349,16 +349,16 @@ namespace OliviaAddIn
     }
     public void rellena_simbol_rec()
     {
-      RecogidaDef.simb_rec_talronor[0] = RecogidaDef.nombre_simbrec_talronor[0];
-      RecogidaDef.simb_rec_talronor[1] = RecogidaDef.nombre_simbrec_talronor[1];
-      RecogidaDef.simb_rec_talronor[2] = RecogidaDef.nombre_simbrec_talronor[2];
-      RecogidaDef.simb_rec_talronor[3] = RecogidaDef.nombre_simbrec_talronor[3];
-      RecogidaDef.simb_rec_talronor[4] = RecogidaDef.nombre_simbrec_talronor[4];
-      RecogidaDef.simb_rec_talronor[5] = RecogidaDef.nombre_simbrec_talronor[5];
+      RecogidaDef.simb_rec_vsm[0] = RecogidaDef.nombre_simbrec_vsm[0];
+      RecogidaDef.simb_rec_vsm[1] = RecogidaDef.nombre_simbrec_vsm[1];
+      RecogidaDef.simb_rec_vsm[2] = RecogidaDef.nombre_simbrec_vsm[2];
+      RecogidaDef.simb_rec_vsm[3] = RecogidaDef.nombre_simbrec_vsm[3];
+      RecogidaDef.simb_rec_vsm[4] = RecogidaDef.nombre_simbrec_vsm[4];
+      RecogidaDef.simb_rec_vsm[5] = RecogidaDef.nombre_simbrec_vsm[5];
       // Positions 6 to 8 take loading-type names out of index order: side, then rear, then top.
-      RecogidaDef.simb_rec_talronor[6] = RecogidaDef.tipos_carg_str[1];
-      RecogidaDef.simb_rec_talronor[7] = RecogidaDef.tipos_carg_str[0];
-      RecogidaDef.simb_rec_talronor[8] = RecogidaDef.tipos_carg_str[2];
+      RecogidaDef.simb_rec_vsm[6] = RecogidaDef.tipos_carg_str[1];
+      RecogidaDef.simb_rec_vsm[7] = RecogidaDef.tipos_carg_str[0];
+      RecogidaDef.simb_rec_vsm[8] = RecogidaDef.tipos_carg_str[2];
     }
     public void rellena_simb_tipbasura()
     {

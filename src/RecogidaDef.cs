@@ -11,7 +11,6 @@ using ESRI.ArcGIS.DataSourcesGDB;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geoprocessing;
 using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.GeoDatabaseUI;
 
 using System.Drawing.Printing;
 

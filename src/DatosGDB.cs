@@ -1,0 +1,245 @@
+using System;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+
+namespace OliviaAddIn
+{
+    /// <summary>
+    /// Export of the data and network shapefiles shared by cleaning and collection, and the names
+    /// of the layers the engine writes.
+    /// </summary>
+    public partial class DatosGDB
+    {
+        public string err_st = "";
+        public string path_class = null;
+        public string path_secto = null;
+        public string carga_conten, name_export_amb, ext_shp, name_sect, name_ruta_out, name_control_out, municipio;
+
+        public DatosGDB()
+        {
+            carga_conten = "CARGA";
+            name_export_amb = "Amb_";
+            ext_shp = ".shp";
+            name_sect = "_Sectores";
+            name_ruta_out = "_Ruta";
+            name_control_out = "_Control";
+            municipio = "Municipio";
+        }
+
+        /// <summary>
+        /// True when the layer has the SECTOR and SECUENCIA columns. With path null the class is
+        /// looked up in the work GDB.
+        /// </summary>
+        public bool comprueba_planif(string path, string clase)
+        {
+            ITable tabla;
+            if (path == null)
+                tabla = FunGDB.dame_tabla_clase(OliviaGlob.Paths.PathGdbGen, clase);
+            else
+                tabla = FunGDB.dame_tabla_clase(path);
+            if (tabla == null)
+                return false;
+            bool ok = (tabla.FindField("SECTOR") >= 0) && (tabla.FindField("SECUENCIA") >= 0);
+            FunGDB.libera(tabla);
+            return ok;
+        }
+
+        /// <summary>
+        /// Filter with the where clause consulta; a spatial filter (intersects) when geom is given.
+        /// </summary>
+        public IQueryFilter dame_filt_inter(IFeatureClass clase, string consulta, IGeometry geom)
+        {
+            IQueryFilter filtro;
+            if (geom != null)
+            {
+                ISpatialFilter filtro_esp = new SpatialFilterClass();
+                filtro_esp.Geometry = geom;
+                filtro_esp.GeometryField = clase.ShapeFieldName;
+                filtro_esp.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+                filtro = filtro_esp;
+            }
+            else
+                filtro = new QueryFilterClass();
+            filtro.WhereClause = consulta;
+            return filtro;
+        }
+
+        /// <summary>
+        /// Takes the coordinate system of the class into OliviaGlob.coorsys when it has one.
+        /// </summary>
+        public void inicia_coords(string path_gdb, string clase)
+        {
+            IFeatureClass fc = FunGDB.abre_ftclass(path_gdb, clase);
+            if (fc == null)
+                return;
+            ISpatialReference sr = ((IGeoDataset)fc).SpatialReference;
+            if (sr != null)
+                OliviaGlob.coorsys = sr.FactoryCode;
+            FunGDB.libera(fc);
+        }
+
+        /// <summary>
+        /// Deletes the records whose part outside geom is more than porc of their length (lines)
+        /// or area (polygons); points outside geom are deleted.
+        /// </summary>
+        public bool quita_amb_sobresalen(string path, IGeometry geom, double porc)
+        {
+            IFeature feat;
+            IFeatureClass fc = FunGDB.abre_ftclass(path);
+            if (fc == null)
+                return false;
+            try
+            {
+                IFeatureCursor cursor = fc.Update(null, false);
+                while ((feat = cursor.NextFeature()) != null)
+                {
+                    double total, dentro;
+                    IGeometry shape = feat.Shape;
+                    if (fc.ShapeType == esriGeometryType.esriGeometryPolyline)
+                    {
+                        total = ((ICurve)shape).Length;
+                        dentro = ((ICurve)((ITopologicalOperator)shape).Intersect(geom, esriGeometryDimension.esriGeometry1Dimension)).Length;
+                    }
+                    else if (fc.ShapeType == esriGeometryType.esriGeometryPolygon)
+                    {
+                        total = ((IArea)shape).Area;
+                        dentro = ((IArea)((ITopologicalOperator)shape).Intersect(geom, esriGeometryDimension.esriGeometry2Dimension)).Area;
+                    }
+                    else
+                    {
+                        total = 1;
+                        dentro = ((IRelationalOperator)geom).Contains(shape) ? 1 : 0;
+                    }
+                    if ((total - dentro) > porc * total)
+                        cursor.DeleteFeature();
+                }
+                FunGDB.libera(cursor);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            finally
+            {
+                FunGDB.libera(fc);
+            }
+        }
+
+        /// <summary>
+        /// Deletes the records that fall in the restricted zone: with entero (linear ambits) those
+        /// lying wholly inside it, otherwise those touching it.
+        /// </summary>
+        public bool quita_amb_restric(string path, IGeometry geom_rest, bool entero)
+        {
+            IFeature feat;
+            IFeatureClass fc = FunGDB.abre_ftclass(path);
+            if (fc == null)
+                return false;
+            try
+            {
+                IRelationalOperator rel = (IRelationalOperator)geom_rest;
+                IFeatureCursor cursor = fc.Update(null, false);
+                while ((feat = cursor.NextFeature()) != null)
+                {
+                    if (entero ? rel.Contains(feat.Shape) : !rel.Disjoint(feat.Shape))
+                        cursor.DeleteFeature();
+                }
+                FunGDB.libera(cursor);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            finally
+            {
+                FunGDB.libera(fc);
+            }
+        }
+
+        /// <summary>
+        /// Copies SECTOR and SECUENCIA from the sector layer onto the exported records with the
+        /// same geometry. Records with no match keep their values.
+        /// </summary>
+        public bool actualiza_secto(string path_data, string path_secto)
+        {
+            IFeature feat, feat_sec;
+            IFeatureClass fc_data = FunGDB.abre_ftclass(path_data);
+            IFeatureClass fc_sec = FunGDB.abre_ftclass(path_secto);
+            try
+            {
+                if ((fc_data == null) || (fc_sec == null))
+                {
+                    err_st = "Error al abrir las capas";
+                    return false;
+                }
+                int isec = fc_data.FindField("SECTOR"), isecu = fc_data.FindField("SECUENCIA");
+                int isec_s = fc_sec.FindField("SECTOR"), isecu_s = fc_sec.FindField("SECUENCIA");
+                if ((isec < 0) || (isecu < 0) || (isec_s < 0) || (isecu_s < 0))
+                {
+                    err_st = "Faltan los campos SECTOR y/o SECUENCIA";
+                    return false;
+                }
+                IFeatureCursor cursor = fc_data.Update(null, false);
+                while ((feat = cursor.NextFeature()) != null)
+                {
+                    IRelationalOperator rel = (IRelationalOperator)feat.Shape;
+                    IFeatureCursor cursor_sec = fc_sec.Search(null, false);
+                    while ((feat_sec = cursor_sec.NextFeature()) != null)
+                    {
+                        if (rel.Equals(feat_sec.Shape))
+                        {
+                            feat.set_Value(isec, feat_sec.get_Value(isec_s));
+                            feat.set_Value(isecu, feat_sec.get_Value(isecu_s));
+                            cursor.UpdateFeature(feat);
+                            break;
+                        }
+                    }
+                    FunGDB.libera(cursor_sec);
+                }
+                FunGDB.libera(cursor);
+                return true;
+            }
+            catch (Exception e)
+            {
+                err_st = e.Message;
+                return false;
+            }
+            finally
+            {
+                FunGDB.libera(fc_data);
+                FunGDB.libera(fc_sec);
+            }
+        }
+
+        /// <summary>
+        /// Exports the street axes of the network GDB that intersect geom into DirData as
+        /// "Nw_" + fecha_hora + ext_shp. With rest_circ the restricted zone is left out of geom.
+        /// </summary>
+        public bool exporta_nw(IGeometry geom, IGeometry geom_rest, bool rest_circ, string fecha_hora, out IDatasetName shp_nw_name)
+        {
+            string mensaje;
+            IGeometry geom_nw = geom;
+
+            shp_nw_name = null;
+            IFeatureClass fc = FunGDB.abre_ftclass(OliviaGlob.Paths.PathGdbNw, OliviaGlob.Capas.ftclass_ejes);
+            if (fc == null)
+            {
+                err_st = "Error al abrir la red navegable " + OliviaGlob.Capas.ftclass_ejes;
+                return false;
+            }
+            if (rest_circ)
+                geom_nw = FunGDB.diferencia_geoms(geom, geom_rest);
+            IQueryFilter filtro = dame_filt_inter(fc, "", geom_nw);
+            FunGDB.libera(fc);
+            if (!FunGDB.exporta(OliviaGlob.Paths.PathGdbNw, OliviaGlob.Capas.ftclass_ejes, OliviaGlob.Paths.DirData,
+                "Nw_" + fecha_hora + ext_shp, filtro, out shp_nw_name, out mensaje))
+            {
+                err_st = "Error al exportar la red navegable. " + mensaje;
+                return false;
+            }
+            return true;
+        }
+    }
+}

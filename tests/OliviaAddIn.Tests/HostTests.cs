@@ -1,0 +1,217 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ESRI.ArcGIS.ArcMapUI;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.SystemUI;
+using OliviaAddIn.Internal;
+using Xunit;
+
+namespace OliviaAddIn.Tests
+{
+    /// <summary>
+    /// The start from the host, the start window's picks, help and closing, and the layout of the
+    /// example results. cfg.ini beside the add-in is backed up and restored.
+    /// </summary>
+    public class HostTests : IDisposable
+    {
+        private readonly string dir, ini, tmp;
+        private static readonly string datos = Path.GetFullPath(Path.Combine(
+            Path.GetDirectoryName(typeof(HostTests).Assembly.Location), "../../../../../stubs/datos"));
+
+        public HostTests()
+        {
+            dir = Path.GetDirectoryName(typeof(OliviaGlob).Assembly.Location);
+            ini = Path.Combine(dir, "cfg.ini");
+            File.Copy(ini, ini + ".host", true);
+            tmp = Path.Combine(Path.GetTempPath(), "host_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(tmp);
+            OliviaGlob.inidlg = null;
+            // El anfitrión arranca el add-in una vez por proceso con su aplicación
+            if (ArcMap.Application == null)
+            {
+                object hook = new MxApplicationClass();
+                ((IExtension)new AddInStartupObject()).Startup(ref hook);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (OliviaGlob.inidlg != null && !OliviaGlob.inidlg.IsDisposed)
+                OliviaGlob.inidlg.Close();
+            OliviaGlob.inidlg = null;
+            OliviaGlob.ya_open_app = false;
+            File.Copy(ini + ".host", ini, true);
+            File.Delete(ini + ".host");
+            Directory.Delete(tmp, true);
+        }
+
+        private static InicioDlg abre_inicio(bool sin_gdb = false)
+        {
+            string err;
+            Assert.True(OliviaGlob.lee_ini_gen(out err), err);
+            if (sin_gdb)
+                OliviaGlob.Paths.PathGdbGen = OliviaGlob.Paths.PathGdbNw = null;
+            OliviaGlob.inidlg = new InicioDlg();
+            OliviaGlob.ya_open_app = true;
+            OliviaGlob.inidlg.Show();
+            Modal.Until(() => OliviaGlob.inidlg.Visible);
+            return OliviaGlob.inidlg;
+        }
+
+        /// <summary>Answers the browse dialog with a path (null cancels).</summary>
+        private static bool gx(Form f, string path)
+        {
+            if (f.Name != "GxDialog") return false;
+            Modal.Find<TextBox>(f, "txt_path").Text = path ?? "";
+            Modal.Find<Button>(f, path == null ? "btn_cancel" : "btn_ok").PerformClick();
+            return true;
+        }
+
+        /// <summary>Types a file name in Mono's file dialog and presses Open or Save.</summary>
+        private static void fichero(Form f, string path)
+        {
+            f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        }
+
+        [Fact]
+        public void Arranque_boton_abre_inicio_y_rechaza_sin_ini_o_dll()
+        {
+            Assert.Same(ArcMap.Application, AddInStartupObject.GetHook<IMxApplication>());
+            Assert.IsAssignableFrom<IMxDocument>(ArcMap.Document);
+
+            ICommand boton = new ButtonInicio();
+            Assert.True(boton.Enabled);
+
+            // Sin cfg.ini (Dispose lo repone)
+            File.Delete(ini);
+            var msgs = Modal.Run(() => boton.OnClick());
+            File.Copy(ini + ".host", ini);
+            Assert.Contains(msgs, m => m.StartsWith("No se encuentra el archivo de configuración"));
+            Assert.Null(OliviaGlob.inidlg);
+
+            // El ejecutable de las pruebas hace de anfitrión: sin igt_base.dll a su lado se niega
+            string dll = Path.Combine(Application.StartupPath, "igt_base.dll");
+            Assert.False(File.Exists(dll));
+            msgs = Modal.Run(() => boton.OnClick());
+            Assert.Contains(msgs, m => m.StartsWith("No se encuentran las librerías necesarias"));
+            Assert.Null(OliviaGlob.inidlg);
+
+            File.Copy(Path.Combine(dir, "igt_base.dll"), dll);
+            try { msgs = Modal.Run(() => boton.OnClick()); }
+            finally { File.Delete(dll); }
+            Assert.Empty(msgs);
+            Assert.True(OliviaGlob.inidlg.Visible);
+            Assert.False(boton.Enabled);
+            OliviaGlob.inidlg.Close();
+            Assert.True(Modal.Until(() => boton.Enabled));
+        }
+
+        [Fact]
+        public void Inicio_elige_gdb_y_red_cancela_y_al_cerrar_borra_temporales()
+        {
+            InicioDlg dlg = abre_inicio(true);
+            Button gdb = Modal.Find<Button>(dlg, "button_gdb"), nw = Modal.Find<Button>(dlg, "button_nw");
+            Button limp = Modal.Find<Button>(dlg, "button_limp");
+            Assert.False(limp.Enabled);
+
+            Modal.Run(() => gdb.PerformClick(), f => gx(f, Path.Combine(datos, "Trabajo.gdb")));
+            Assert.Equal(Path.Combine(datos, "Trabajo.gdb"), OliviaGlob.Paths.PathGdbGen);
+            Assert.False(limp.Enabled);
+            Modal.Run(() => nw.PerformClick(), f => gx(f, Path.Combine(datos, "Red.gdb")));
+            Assert.Equal("Red Navegable : " + Path.Combine(datos, "Red.gdb"), nw.Text);
+            Assert.True(limp.Enabled && Modal.Find<Button>(dlg, "button_resi").Enabled && Modal.Find<Button>(dlg, "button_maqueta").Enabled);
+
+            Modal.Run(() => nw.PerformClick(), f => gx(f, null));
+            Assert.Equal("Seleccionar NW ", nw.Text);
+            Assert.False(limp.Enabled);
+
+            string temporal = Path.Combine(OliviaGlob.Paths.DirData, "Amb_prueba.shp");
+            File.WriteAllText(temporal, "");
+            dlg.Close();
+            Assert.False(OliviaGlob.ya_open_app);
+            Assert.False(File.Exists(temporal));
+        }
+
+        [Fact]
+        public void Ayuda_abre_el_manual_o_avisa_que_falta()
+        {
+            InicioDlg dlg = abre_inicio();
+            Button help = Modal.Find<Button>(dlg, "btn_help");
+            var msgs = Modal.Run(() => help.PerformClick());
+            // El manual se encuentra junto al add-in (aquí no hay visor de PDF que lo abra)
+            Assert.DoesNotContain(msgs, m => m.StartsWith("No se encuentra"));
+
+            // Un "manual" ejecutable deja ver que se abre el de PathWork
+            string abierto = Path.Combine(tmp, "abierto"), manual = Path.Combine(dir, "Prueba_host.pdf");
+            File.WriteAllText(manual, "#!/bin/sh\ntouch " + abierto + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + manual).WaitForExit();
+            OliviaGlob.manual = "Prueba_host";
+            try { msgs = Modal.Run(() => { help.PerformClick(); Modal.Until(() => File.Exists(abierto), 5000); }); }
+            finally { File.Delete(manual); }
+            Assert.Empty(msgs);
+            Assert.True(File.Exists(abierto));
+
+            OliviaGlob.manual = "No_existe";
+            msgs = Modal.Run(() => help.PerformClick());
+            Assert.Contains(msgs, m => m.StartsWith("No se encuentra el archivo No_existe.pdf"));
+        }
+
+        [Fact]
+        public void Maqueta_de_resultados_guarda_documento_con_sectores_textos_e_imagenes()
+        {
+            string gdb = Path.Combine(tmp, "Resultados.gdb");
+            foreach (string f in Directory.GetFiles(Path.Combine(datos, "Resultados.gdb"), "*", SearchOption.AllDirectories))
+            {
+                string dest = gdb + f.Substring(Path.Combine(datos, "Resultados.gdb").Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(dest));
+                File.Copy(f, dest);
+            }
+            string doc = Path.Combine(tmp, "Barrido_Ruta.mxd");
+            InicioDlg dlg = abre_inicio();
+            var msgs = Modal.Run(() => Modal.Find<Button>(dlg, "button_maqueta").PerformClick(), f =>
+            {
+                if (gx(f, gdb)) return true;
+                var capas = f as ListCapasMaqueta;
+                if (capas != null)
+                {
+                    var lista = Modal.Find<ListBox>(f, "listBox_maqueta");
+                    Assert.Equal(new[] { "Barrido_Ruta", "Barrido_Sectores" }, lista.Items.Cast<string>().OrderBy(s => s));
+                    lista.SelectedItem = "Barrido_Ruta";
+                    Modal.Find<Button>(f, "bt_acept").PerformClick();
+                    return true;
+                }
+                var txt = f as EditTxtPlant;
+                if (txt != null)
+                {
+                    for (int i = 0; i < 7; i++) txt.props.campos_plant[i] = "Texto " + i;
+                    Modal.Find<Button>(f, "button1").PerformClick();
+                    return true;
+                }
+                if (f.Text.Contains("imagen del cliente")) fichero(f, Path.Combine(datos, "cliente.png"));
+                else if (f.Text.Contains("imagen del licitador")) fichero(f, Path.Combine(datos, "licitador.jpg"));
+                else if (f.Text.StartsWith("Guardar Documento")) fichero(f, doc);
+                else return false;
+                return true;
+            });
+            Assert.Empty(msgs);
+            Assert.True(File.Exists(Path.Combine(gdb, "Municipio", "Villaverde.shp")));
+            Assert.False(OliviaGlob.ya_open_app);
+
+            string[] lin = File.ReadAllLines(doc);
+            Assert.Contains("Titulo: Barrido_Ruta", lin);
+            Assert.Contains("  Capa: Barrido_Ruta; valores unicos de SECTOR: 1, 2, 3", lin);
+            Assert.Contains("  Capa: Barrido_Control", lin);
+            Assert.Contains("  Capa: Villaverde", lin);
+            for (int i = 0; i < 7; i++)
+                Assert.Contains(lin, l => l.StartsWith("Elemento: Texto \"- Texto " + i + "\""));
+            Assert.Contains(lin, l => l.StartsWith("Elemento: Texto \"" + DateTime.Today.ToString("MMMM/yyyy").ToUpper() + "\""));
+            Assert.Contains(lin, l => l.StartsWith("Elemento: Escala \"1/"));
+            Assert.Contains(lin, l => l.StartsWith("Elemento: Imagen \"" + Path.Combine(datos, "cliente.png") + "\""));
+            // La del licitador va al fondo
+            Assert.StartsWith("Elemento: Imagen \"" + Path.Combine(datos, "licitador.jpg") + "\"", lin.First(l => l.StartsWith("Elemento:")));
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace OliviaAddIn.Tests
+{
+    /// <summary>
+    /// The module windows, opened from InicioDlg as the program does, with the example data of
+    /// stubs/datos (cfg.ini) and the engine stand-in.
+    /// </summary>
+    public class WindowTests
+    {
+        // Lee cfg.ini y la IP como ButtonInicio, abre InicioDlg y pulsa el botón del módulo
+        private static void abre(string boton)
+        {
+            string err;
+            Assert.True(OliviaGlob.lee_ini_gen(out err), err);
+            OliviaGlob.ip = OliviaGlob.dame_local_ips()[0];
+            OliviaGlob.inidlg = new InicioDlg();
+            OliviaGlob.inidlg.Show();
+            Modal.Find<Button>(OliviaGlob.inidlg, boton).PerformClick();
+        }
+
+        // Al cerrar el módulo vuelve a verse InicioDlg
+        private static void cierra(Form f)
+        {
+            f.Close();
+            Assert.True(OliviaGlob.inidlg.Visible);
+            OliviaGlob.inidlg.Close();
+            OliviaGlob.inidlg = null;
+        }
+
+        /// <summary>
+        /// Clicks the run button; when a run starts, waits for its end and closes the progress
+        /// window with "Finalizar", as the user does, which gives the window back.
+        /// </summary>
+        private static List<string> pulsa(Form f, string boton)
+        {
+            return Modal.Run(() =>
+            {
+                Modal.Find<Button>(f, boton).PerformClick();
+                if (f.Enabled)
+                    return;
+                Button fin = null;
+                Assert.True(Modal.Until(() => (fin = Application.OpenForms.OfType<ProgresoEjec>()
+                    .Select(p => Modal.Find<Button>(p, "button_canc")).FirstOrDefault()) != null && fin.Text == "Finalizar"));
+                fin.PerformClick();
+                Assert.True(Modal.Until(() => f.Enabled));
+            });
+        }
+
+        [Fact]
+        public void Limpieza_ofrece_ambitos_y_sectoriza()
+        {
+            abre("button_limp");
+            LimpiezaDlg lim = OliviaGlob.inidlg.lim;
+            Assert.True(lim.Visible);
+            Assert.False(OliviaGlob.inidlg.Visible);
+
+            // Tratamiento 0 admite aceras (4, 5) y peatonales (6, 7); no hay peatonales no mec.
+            Modal.Find<ComboBox>(lim, "comboBox_tto").SelectedIndex = 0;
+            CheckedListBox amb = Modal.Find<CheckedListBox>(lim, "checkedListBox_amb");
+            Assert.Equal(new[] { LimpiezaDef.ambits_tra_str[4], LimpiezaDef.ambits_tra_str[5],
+                LimpiezaDef.ambits_tra_str[6] }, amb.Items.Cast<string>());
+            Assert.Equal(LimpiezaDef.tiempos_tto[0], lim.limp.t_tto);
+
+            amb.SetItemChecked(1, true);
+            Button planif = Modal.Find<Button>(lim, "button_planif");
+            Assert.False(planif.Enabled);
+            Assert.Empty(pulsa(lim, "button_secto"));
+            Assert.Equal(new[] { 5 }, Enumerable.Range(0, 15).Where(i => lim.limp.amb_tra_sel[i]));
+            Assert.True(File.Exists(OliviaGlob.Paths.PathData));
+            Assert.True(File.Exists(OliviaGlob.Paths.PathNW));
+            Assert.True(planif.Enabled);
+
+            cierra(lim);
+        }
+
+        [Fact]
+        public void Limpieza_rechaza_sin_ambito_y_ejes_sin_poligono()
+        {
+            abre("button_limp");
+            LimpiezaDlg lim = OliviaGlob.inidlg.lim;
+            // Tratamiento 7: ejes de calle, bordillos libres mec. y con aparcamiento
+            Modal.Find<ComboBox>(lim, "comboBox_tto").SelectedIndex = 7;
+            CheckedListBox amb = Modal.Find<CheckedListBox>(lim, "checkedListBox_amb");
+            Assert.Equal(LimpiezaDef.ambits_tra_str[0], amb.Items[0]);
+
+            Assert.Equal(new[] { "Error al configurar consulta" }, pulsa(lim, "button_secto"));
+            amb.SetItemChecked(0, true);
+            Assert.Equal(new[] { "Al emplear ejes de calle como ámbitos es necesario indicar polígono de exportación" },
+                pulsa(lim, "button_secto"));
+            Assert.False(Modal.Find<Button>(lim, "button_planif").Enabled);
+
+            cierra(lim);
+        }
+
+        [Fact]
+        public void Recogida_ofrece_capacidades_y_sectoriza()
+        {
+            abre("button_resi");
+            RecogidaDlg reco = OliviaGlob.inidlg.reco;
+
+            // Carga trasera, 2 ejes: 8 a 17 m3, 12 por defecto
+            Modal.Find<ComboBox>(reco, "comboBox_carg").SelectedIndex = 0;
+            Modal.Find<ComboBox>(reco, "comboBox_vehic").SelectedIndex = 1;
+            ComboBox capac = Modal.Find<ComboBox>(reco, "comboBox_capac");
+            Assert.Equal(new[] { 8, 10, 12, 14, 16, 17 }, capac.Items.Cast<int>());
+            Assert.Equal(12, capac.SelectedItem);
+            Assert.Equal(RecogidaDef.t_vaci[0], reco.reco.t_vaci);
+            Assert.Equal(RecogidaDef.ancho_vehic[1], reco.reco.anch_vehic);
+
+            // Sin fracción no se exporta
+            Assert.Equal(new[] { "Error al configurar consulta" }, pulsa(reco, "button_secto"));
+
+            // Resto: 12 m3 por la densidad en camión, menos 1000 kg
+            Modal.Find<ComboBox>(reco, "comboBox_frac").SelectedIndex = 1;
+            Assert.Equal(12 * RecogidaDef.dens_frac_cami[1] - 1000, reco.reco.carg_max_vehic);
+            capac.SelectedIndex = 5;
+            Assert.Equal(17 * RecogidaDef.dens_frac_cami[1], reco.reco.carg_max_vehic);
+
+            Assert.Empty(pulsa(reco, "button_secto"));
+            Assert.True(File.Exists(OliviaGlob.Paths.PathData));
+            Assert.True(Modal.Find<Button>(reco, "button_planif").Enabled);
+
+            cierra(reco);
+        }
+    }
+}
