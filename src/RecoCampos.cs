@@ -256,6 +256,9 @@ namespace OliviaAddIn
       }
 
       // Otras opciones
+      // Campo privado de ReadOnlyAttribute: "isReadOnly" en .NET Framework, propiedad automática en Mono
+      private static readonly string campo_ro = typeof(ReadOnlyAttribute).GetField("isReadOnly",
+        BindingFlags.NonPublic | BindingFlags.Instance) != null ? "isReadOnly" : "<IsReadOnly>k__BackingField";
       private bool is_kgrec_camp = true;
       private bool is_lleno = true;
       /// <summary>
@@ -284,7 +287,7 @@ namespace OliviaAddIn
           ReadOnlyAttribute attribute2 = (ReadOnlyAttribute)descriptor2.Attributes[typeof(ReadOnlyAttribute)];
           if (attribute != null && attribute1 != null && attribute2 != null)
           {
-            FieldInfo isReadOnly = attribute.GetType().GetField("isReadOnly", 
+            FieldInfo isReadOnly = attribute.GetType().GetField(campo_ro, 
                           BindingFlags.NonPublic | BindingFlags.Instance);
             FieldInfo isReadOnlyField;
             isReadOnly.SetValue(attribute, is_lleno);
@@ -292,21 +295,21 @@ namespace OliviaAddIn
             // the fixed value is editable, depending on kgrec_selec.
             if (is_lleno)
             {
-              isReadOnlyField = attribute1.GetType().GetField("isReadOnly", 
+              isReadOnlyField = attribute1.GetType().GetField(campo_ro, 
                           BindingFlags.NonPublic | BindingFlags.Instance);
               isReadOnlyField.SetValue(attribute1, is_lleno);
 
-              isReadOnlyField = attribute2.GetType().GetField("isReadOnly", 
+              isReadOnlyField = attribute2.GetType().GetField(campo_ro, 
                           BindingFlags.NonPublic | BindingFlags.Instance);
               isReadOnlyField.SetValue(attribute2, is_lleno);
             }
             else
             {
-              isReadOnlyField = attribute1.GetType().GetField("isReadOnly", 
+              isReadOnlyField = attribute1.GetType().GetField(campo_ro, 
                           BindingFlags.NonPublic | BindingFlags.Instance);
               isReadOnlyField.SetValue(attribute1, !is_kgrec_camp);
 
-              isReadOnlyField = attribute2.GetType().GetField("isReadOnly", 
+              isReadOnlyField = attribute2.GetType().GetField(campo_ro, 
                           BindingFlags.NonPublic | BindingFlags.Instance);
               isReadOnlyField.SetValue(attribute2, is_kgrec_camp);
             }
@@ -334,11 +337,11 @@ namespace OliviaAddIn
           if (attribute1 != null && attribute2 != null)
           {
             FieldInfo isReadOnlyField;
-            isReadOnlyField = attribute1.GetType().GetField("isReadOnly", 
+            isReadOnlyField = attribute1.GetType().GetField(campo_ro, 
                         BindingFlags.NonPublic | BindingFlags.Instance);
             isReadOnlyField.SetValue(attribute1, !is_kgrec_camp);
 
-            isReadOnlyField = attribute2.GetType().GetField("isReadOnly", 
+            isReadOnlyField = attribute2.GetType().GetField(campo_ro, 
                         BindingFlags.NonPublic | BindingFlags.Instance);
             isReadOnlyField.SetValue(attribute2, is_kgrec_camp);
           }
