@@ -112,6 +112,12 @@ namespace OliviaAddIn.Tests
             Assert.Equal(RecogidaDef.t_vaci[0], reco.reco.t_vaci);
             Assert.Equal(RecogidaDef.ancho_vehic[1], reco.reco.anch_vehic);
 
+            // Campos: al aceptar RecoCampos la recogida toma los campos y los kg por campo
+            Modal.Run(() => Modal.Find<Button>(reco, "button_campos").PerformClick(),
+                f => { Modal.Find<Button>(f, "btn_acept").PerformClick(); return true; });
+            Assert.Equal("CAPACIDAD", reco.reco.rec_capac);
+            Assert.Equal(0, reco.reco.rec_kgrec_cont);
+
             // Sin fracción no se exporta
             Assert.Equal(new[] { "Error al configurar consulta" }, pulsa(reco, "button_secto"));
 
