@@ -213,22 +213,5 @@ namespace OliviaAddIn.Tests
             Assert.Contains("GeoFoto", ej.err_str);
             Assert.DoesNotContain(Application.OpenForms.OfType<ProgresoEjec>(), f => f.Visible);
         }
-
-        [Fact]
-        public void Cerrar_inicio_borra_solo_los_shapefiles_de_las_ejecuciones()
-        {
-            lee();
-            string dir = OliviaGlob.Paths.DirData;
-            foreach (string ext in new[] { ".shp", ".shx", ".dbf", ".prj", ".cpg" })
-                File.WriteAllText(dir + "Amb_T05" + ext, "");
-            File.WriteAllText(dir + "mapa.pdf", "");
-            var dlg = new InicioDlg();
-            dlg.Show();
-            dlg.Close();
-            Assert.Empty(Directory.GetFiles(dir, "Amb_T05.*"));
-            Assert.True(File.Exists(dir + "mapa.pdf"));
-            File.Delete(dir + "mapa.pdf");
-            Assert.False(OliviaGlob.ya_open_app);
-        }
     }
 }

@@ -129,10 +129,14 @@ namespace OliviaAddIn.Tests
             Assert.False(limp.Enabled);
 
             string temporal = Path.Combine(OliviaGlob.Paths.DirData, "Amb_prueba.shp");
+            string otro = Path.Combine(OliviaGlob.Paths.DirData, "mapa.pdf");
             File.WriteAllText(temporal, "");
+            File.WriteAllText(otro, "");
             dlg.Close();
             Assert.False(OliviaGlob.ya_open_app);
             Assert.False(File.Exists(temporal));
+            Assert.True(File.Exists(otro));
+            File.Delete(otro);
         }
 
         [Fact]
