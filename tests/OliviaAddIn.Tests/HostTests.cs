@@ -69,13 +69,6 @@ namespace OliviaAddIn.Tests
             return true;
         }
 
-        /// <summary>Types a file name in Mono's file dialog and presses Open or Save.</summary>
-        private static void fichero(Form f, string path)
-        {
-            f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-        }
-
         [Fact]
         public void Arranque_boton_abre_inicio_y_rechaza_sin_ini_o_dll()
         {
@@ -194,9 +187,9 @@ namespace OliviaAddIn.Tests
                     Modal.Find<Button>(f, "button1").PerformClick();
                     return true;
                 }
-                if (f.Text.Contains("imagen del cliente")) fichero(f, Path.Combine(datos, "cliente.png"));
-                else if (f.Text.Contains("imagen del licitador")) fichero(f, Path.Combine(datos, "licitador.jpg"));
-                else if (f.Text.StartsWith("Guardar Documento")) fichero(f, doc);
+                if (f.Text.Contains("imagen del cliente")) Modal.Fichero(f, Path.Combine(datos, "cliente.png"));
+                else if (f.Text.Contains("imagen del licitador")) Modal.Fichero(f, Path.Combine(datos, "licitador.jpg"));
+                else if (f.Text.StartsWith("Guardar Documento")) Modal.Fichero(f, doc);
                 else return false;
                 return true;
             });

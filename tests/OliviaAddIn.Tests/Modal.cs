@@ -59,6 +59,15 @@ namespace OliviaAddIn.Tests
         }
 
         /// <summary>
+        /// Types a file name in Mono's file dialog and presses Open or Save.
+        /// </summary>
+        public static void Fichero(Form f, string path)
+        {
+            f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        }
+
+        /// <summary>
         /// Finds a control by name anywhere in a form.
         /// </summary>
         public static T Find<T>(Control parent, string name) where T : Control

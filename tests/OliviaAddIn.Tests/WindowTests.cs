@@ -118,6 +118,28 @@ namespace OliviaAddIn.Tests
             Assert.Equal("CAPACIDAD", reco.reco.rec_capac);
             Assert.Equal(0, reco.reco.rec_kgrec_cont);
 
+            // Llenado del CSV en la fecha de inicio: contenedor 7 al 80 %, el 3 sin dato cuenta lleno
+            string csv = Path.Combine(Path.GetTempPath(), "llenado.csv");
+            File.WriteAllLines(csv, new[] { "ID;FECHA;LLENADO", "7;01/01/2026 0:00;80", "3;01/01/2026 0:00;", "7;02/01/2026 0:00;50" });
+            Modal.Run(() => Modal.Find<Button>(reco, "button_csv").PerformClick(), f =>
+            {
+                if (f is DatosCsv)
+                    f.BeginInvoke((System.Action)(() =>
+                    {
+                        Modal.Find<Button>(f, "button_abrir").PerformClick();
+                        Modal.Find<ComboBox>(f, "comboBox_media").SelectedIndex = 0;
+                        Modal.Find<Button>(f, "btn_acept").PerformClick();
+                    }));
+                else if (f.Text == "Abrir tabla de datos")
+                    Modal.Fichero(f, csv);
+                else
+                    return false;
+                return true;
+            });
+            File.Delete(csv);
+            Assert.Equal(new[] { 7, 3 }, reco.reco.id);
+            Assert.Equal(new[] { 80.0, 100.0 }, reco.reco.cargas);
+
             // Sin fracción no se exporta
             Assert.Equal(new[] { "Error al configurar consulta" }, pulsa(reco, "button_secto"));
 
@@ -128,7 +150,7 @@ namespace OliviaAddIn.Tests
             Assert.Equal(17 * RecogidaDef.dens_frac_cami[1], reco.reco.carg_max_vehic);
 
             Assert.Empty(pulsa(reco, "button_secto"));
-            Assert.True(File.Exists(OliviaGlob.Paths.PathData));
+            Assert.Equal(1, FunGDB.cuenta_filas_ftclass(OliviaGlob.Paths.PathData, "ID = 7 AND CARGA = 80"));
             Assert.True(Modal.Find<Button>(reco, "button_planif").Enabled);
 
             cierra(reco);
