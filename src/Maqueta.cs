@@ -1033,6 +1033,7 @@ namespace OliviaAddIn
 
                     if (uniqueValueRenderer == null)                   
                     {
+                        err_str = OliviaGlob.gdb.err_st;
                         limpia_vista();
                         return false;
                     }

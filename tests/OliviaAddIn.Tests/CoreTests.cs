@@ -143,7 +143,7 @@ namespace OliviaAddIn.Tests
         private ProgresoEjec arranca(LimpiezaDlg lim)
         {
             lee();
-            OliviaGlob.ip = "127.0.0.1";
+            OliviaGlob.ip = OliviaGlob.dame_local_ips()[0];
             OliviaGlob.inidlg = new InicioDlg();
             OliviaGlob.inidlg.lim = lim;
             string data = Path.Combine(tmp, "Amb_T05_A01_20260101_1200.shp");
