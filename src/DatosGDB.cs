@@ -53,19 +53,7 @@ namespace OliviaAddIn
         /// </summary>
         public IQueryFilter dame_filt_inter(IFeatureClass clase, string consulta, IGeometry geom)
         {
-            IQueryFilter filtro;
-            if (geom != null)
-            {
-                ISpatialFilter filtro_esp = new SpatialFilterClass();
-                filtro_esp.Geometry = geom;
-                filtro_esp.GeometryField = clase.ShapeFieldName;
-                filtro_esp.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
-                filtro = filtro_esp;
-            }
-            else
-                filtro = new QueryFilterClass();
-            filtro.WhereClause = consulta;
-            return filtro;
+            return FunGDB.dame_filtro(clase, consulta, geom);
         }
 
         /// <summary>

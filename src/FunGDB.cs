@@ -301,6 +301,26 @@ namespace OliviaAddIn
         }
 
         /// <summary>
+        /// Filter with the where clause consulta; a spatial filter (intersects) when geom is given.
+        /// </summary>
+        public static IQueryFilter dame_filtro(IFeatureClass fc, string consulta, IGeometry geom)
+        {
+            IQueryFilter filtro;
+            if (geom != null)
+            {
+                ISpatialFilter filtro_esp = new SpatialFilterClass();
+                filtro_esp.Geometry = geom;
+                filtro_esp.GeometryField = fc.ShapeFieldName;
+                filtro_esp.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
+                filtro = filtro_esp;
+            }
+            else
+                filtro = new QueryFilterClass();
+            filtro.WhereClause = consulta;
+            return filtro;
+        }
+
+        /// <summary>
         /// Object ids of the rows matching consulta (and intersecting geom if given), in record
         /// order; null on error.
         /// </summary>
@@ -316,17 +336,7 @@ namespace OliviaAddIn
                 return null;
             try
             {
-                if (geom != null)
-                {
-                    ISpatialFilter filtro_esp = new SpatialFilterClass();
-                    filtro_esp.Geometry = geom;
-                    filtro_esp.GeometryField = fc.ShapeFieldName;
-                    filtro_esp.SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
-                    filtro = filtro_esp;
-                }
-                else
-                    filtro = new QueryFilterClass();
-                filtro.WhereClause = consulta;
+                filtro = dame_filtro(fc, consulta, geom);
                 cursor = fc.Search(filtro, true);
                 while ((feat = cursor.NextFeature()) != null)
                     ids.Add(feat.OID);
