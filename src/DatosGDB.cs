@@ -76,46 +76,26 @@ namespace OliviaAddIn
         /// </summary>
         public bool quita_amb_sobresalen(string path, IGeometry geom, double porc)
         {
-            IFeature feat;
-            IFeatureClass fc = FunGDB.abre_ftclass(path);
-            if (fc == null)
-                return false;
-            try
+            return borra_registros(path, shape =>
             {
-                IFeatureCursor cursor = fc.Update(null, false);
-                while ((feat = cursor.NextFeature()) != null)
+                double total, dentro;
+                if (shape.GeometryType == esriGeometryType.esriGeometryPolyline)
                 {
-                    double total, dentro;
-                    IGeometry shape = feat.Shape;
-                    if (fc.ShapeType == esriGeometryType.esriGeometryPolyline)
-                    {
-                        total = ((ICurve)shape).Length;
-                        dentro = ((ICurve)((ITopologicalOperator)shape).Intersect(geom, esriGeometryDimension.esriGeometry1Dimension)).Length;
-                    }
-                    else if (fc.ShapeType == esriGeometryType.esriGeometryPolygon)
-                    {
-                        total = ((IArea)shape).Area;
-                        dentro = ((IArea)((ITopologicalOperator)shape).Intersect(geom, esriGeometryDimension.esriGeometry2Dimension)).Area;
-                    }
-                    else
-                    {
-                        total = 1;
-                        dentro = ((IRelationalOperator)geom).Contains(shape) ? 1 : 0;
-                    }
-                    if ((total - dentro) > porc * total)
-                        cursor.DeleteFeature();
+                    total = ((ICurve)shape).Length;
+                    dentro = ((ICurve)((ITopologicalOperator)shape).Intersect(geom, esriGeometryDimension.esriGeometry1Dimension)).Length;
                 }
-                FunGDB.libera(cursor);
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-            finally
-            {
-                FunGDB.libera(fc);
-            }
+                else if (shape.GeometryType == esriGeometryType.esriGeometryPolygon)
+                {
+                    total = ((IArea)shape).Area;
+                    dentro = ((IArea)((ITopologicalOperator)shape).Intersect(geom, esriGeometryDimension.esriGeometry2Dimension)).Area;
+                }
+                else
+                {
+                    total = 1;
+                    dentro = ((IRelationalOperator)geom).Contains(shape) ? 1 : 0;
+                }
+                return (total - dentro) > porc * total;
+            });
         }
 
         /// <summary>
@@ -124,17 +104,25 @@ namespace OliviaAddIn
         /// </summary>
         public bool quita_amb_restric(string path, IGeometry geom_rest, bool entero)
         {
+            IRelationalOperator rel = (IRelationalOperator)geom_rest;
+            return borra_registros(path, shape => entero ? rel.Contains(shape) : !rel.Disjoint(shape));
+        }
+
+        /// <summary>
+        /// Deletes from the class at path the records whose shape meets quita; false on error.
+        /// </summary>
+        private bool borra_registros(string path, Func<IGeometry, bool> quita)
+        {
             IFeature feat;
             IFeatureClass fc = FunGDB.abre_ftclass(path);
             if (fc == null)
                 return false;
             try
             {
-                IRelationalOperator rel = (IRelationalOperator)geom_rest;
                 IFeatureCursor cursor = fc.Update(null, false);
                 while ((feat = cursor.NextFeature()) != null)
                 {
-                    if (entero ? rel.Contains(feat.Shape) : !rel.Disjoint(feat.Shape))
+                    if (quita(feat.Shape))
                         cursor.DeleteFeature();
                 }
                 FunGDB.libera(cursor);
