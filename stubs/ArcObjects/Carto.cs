@@ -15,11 +15,10 @@ namespace ESRI.ArcGIS.Carto
 {
     public enum esriViewDrawPhase
     {
-        esriViewNone = 0, esriViewBackground = 1, esriViewGeography = 2, esriViewGeoSelection = 4,
-        esriViewGraphics = 8, esriViewGraphicSelection = 16, esriViewForeground = 32
+        esriViewGraphics = 8
     }
 
-    public enum esriScaleTextStyleEnum { esriScaleTextAbsolute = 0, esriScaleTextRelative = 1, esriScaleTextCustom = 2 }
+    public enum esriScaleTextStyleEnum { esriScaleTextAbsolute = 0 }
 
     public interface IMapDocument { }
 
@@ -80,7 +79,7 @@ namespace ESRI.ArcGIS.Carto
 
     public interface IMap
     {
-        string Name { get; set; }
+        string Name { get; }
         double MapScale { get; set; }
         void AddLayer(ILayer layer);
         void ClearLayers();
@@ -285,12 +284,11 @@ namespace ESRI.ArcGIS.Carto
 
     public interface IMapSurroundFrame
     {
-        IMapSurround MapSurround { get; set; }
+        IMapSurround MapSurround { get; }
     }
 
     public interface IMapFrame
     {
-        IMap Map { get; set; }
         IMapSurroundFrame CreateSurroundFrame(UID clsid, IMapSurround optionalStyle);
     }
 

@@ -4,8 +4,8 @@ using stdole;
 
 namespace ESRI.ArcGIS.Display
 {
-    public enum esriTextHorizontalAlignment { esriTHALeft = 0, esriTHACenter = 1, esriTHARight = 2, esriTHAFull = 3 }
-    public enum esriTextVerticalAlignment { esriTVATop = 0, esriTVACenter = 1, esriTVABaseline = 2, esriTVABottom = 3 }
+    public enum esriTextHorizontalAlignment { esriTHALeft = 0, esriTHACenter = 1 }
+    public enum esriTextVerticalAlignment { esriTVACenter = 1 }
 
     public struct tagRECT
     {

@@ -35,7 +35,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public enum esriFieldType
     {
-        esriFieldTypeSmallInteger = 0, esriFieldTypeInteger = 1, esriFieldTypeSingle = 2, esriFieldTypeDouble = 3,
+        esriFieldTypeInteger = 1, esriFieldTypeDouble = 3,
         esriFieldTypeString = 4, esriFieldTypeDate = 5, esriFieldTypeOID = 6, esriFieldTypeGeometry = 7
     }
 
@@ -153,12 +153,11 @@ namespace ESRI.ArcGIS.Geodatabase
         object get_Value(int index);
         void set_Value(int index, object value);
         void Store();
-        void Delete();
     }
 
     public interface IFeature : IRow
     {
-        IGeometry Shape { get; set; }
+        IGeometry Shape { get; }
     }
 
     public interface IFeatureCursor
@@ -166,7 +165,6 @@ namespace ESRI.ArcGIS.Geodatabase
         IFeature NextFeature();
         void UpdateFeature(IFeature feature);
         void DeleteFeature();
-        void Flush();
     }
 
     public interface IQueryFilter
@@ -593,7 +591,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public void UpdateFeature(IFeature feature) { feature.Store(); }
         public void DeleteFeature() { actual.Delete(); }
-        public void Flush() { }
     }
 
     /// <summary>Copies the features of a class that pass a filter into a new shapefile.</summary>

@@ -10,12 +10,12 @@ namespace ESRI.ArcGIS.Geometry
 {
     public enum esriGeometryType
     {
-        esriGeometryNull = 0, esriGeometryPoint = 1, esriGeometryPolyline = 3, esriGeometryPolygon = 4, esriGeometryEnvelope = 5
+        esriGeometryPoint = 1, esriGeometryPolyline = 3, esriGeometryPolygon = 4, esriGeometryEnvelope = 5
     }
 
     public enum esriGeometryDimension
     {
-        esriGeometry0Dimension = 1, esriGeometry1Dimension = 2, esriGeometry2Dimension = 4
+        esriGeometry1Dimension = 2, esriGeometry2Dimension = 4
     }
 
     public interface ISpatialReference
