@@ -16,6 +16,16 @@ namespace OliviaAddIn
             InitializeComponent();
 
             reco = new Recogida();
+            // Campos y kg como los daría RecoCampos al aceptar, y tiempos de [Recogida]
+            reco.rec_capac = RecogidaDef.campos_def.cons_capac;
+            reco.rec_uds = RecogidaDef.campos_def.cons_uds;
+            reco.rec_kg = RecogidaDef.campos_def.cons_kgrec;
+            reco.rec_kgrec_cont = RecogidaDef.lleno ? -1 : (RecogidaDef.kgrec_camp ? 0 : RecogidaDef.kgrec_cont);
+            reco.t_conv = RecogidaDef.Parametros.t_conv;
+            reco.t_descan = RecogidaDef.Parametros.t_descanso;
+            reco.h_ini = RecogidaDef.Parametros.h_inicio;
+            reco.t_descarg = RecogidaDef.Parametros.t_desc;
+            reco.t_despl_insta = RecogidaDef.Parametros.t_llegsal;
             comboBox_frac.Items.AddRange(RecogidaDef.tipos_fracc_str);
             comboBox_carg.Items.AddRange(RecogidaDef.tipos_carg_str);
             comboBox_vehic.Items.AddRange(RecogidaDef.tipos_vehic_str);
@@ -26,13 +36,27 @@ namespace OliviaAddIn
             numericUpDown_hini.Value = (decimal)reco.h_ini;
         }
 
+        /// <summary>
+        /// Loads of the chosen loading type and vehicle. The rows of cargas_max_vehic go rear, side,
+        /// bilateral, top: Superior and Bilateral are swapped against tipos_carg_str.
+        /// </summary>
+        private Recogida.CargaMax dame_carga()
+        {
+            int icar = reco.tipo_carg;
+            if (icar == (int)RecogidaDef.TiposCarga.Superior)
+                icar = (int)RecogidaDef.TiposCarga.Bilateral;
+            else if (icar == (int)RecogidaDef.TiposCarga.Bilateral)
+                icar = (int)RecogidaDef.TiposCarga.Superior;
+            return reco.cargas_max_vehic[icar, reco.tipo_vehic];
+        }
+
         // Capacidades posibles del vehículo con el tipo de carga elegido
         private void pon_capacidades()
         {
             comboBox_capac.Items.Clear();
             if ((reco.tipo_carg < 0) || (reco.tipo_vehic < 0))
                 return;
-            Recogida.CargaMax carg = reco.cargas_max_vehic[reco.tipo_carg, reco.tipo_vehic];
+            Recogida.CargaMax carg = dame_carga();
             for (int i = 0; i < carg.n; i++)
                 comboBox_capac.Items.Add(carg.vol[i]);
             if (carg.n > 0)
@@ -48,7 +72,7 @@ namespace OliviaAddIn
             int i = comboBox_capac.SelectedIndex;
             if ((i < 0) || (reco.tipo_frac < 0))
                 return;
-            Recogida.CargaMax carg = reco.cargas_max_vehic[reco.tipo_carg, reco.tipo_vehic];
+            Recogida.CargaMax carg = dame_carga();
             reco.carg_max_vehic = carg.vol[i] * RecogidaDef.dens_frac_cami[reco.tipo_frac];
             if (carg.offset != null)
                 reco.carg_max_vehic += carg.offset[i, reco.tipo_frac];
@@ -58,6 +82,7 @@ namespace OliviaAddIn
         private void comboBox_frac_SelectedIndexChanged(object sender, EventArgs e)
         {
             reco.tipo_frac = comboBox_frac.SelectedIndex;
+            reco.dens_cont = RecogidaDef.dens_frac_cont[reco.tipo_frac];
             pon_kg();
         }
 

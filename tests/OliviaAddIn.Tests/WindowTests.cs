@@ -32,6 +32,9 @@ namespace OliviaAddIn.Tests
             OliviaGlob.inidlg = null;
         }
 
+        // Configuración que recibió el motor en la última ejecución
+        private static string cfg;
+
         /// <summary>
         /// Clicks the run button; when a run starts, waits for its end and closes the progress
         /// window with "Finalizar", as the user does, which gives the window back.
@@ -46,6 +49,8 @@ namespace OliviaAddIn.Tests
                 Button fin = null;
                 Assert.True(Modal.Until(() => (fin = Application.OpenForms.OfType<ProgresoEjec>()
                     .Select(p => Modal.Find<Button>(p, "button_canc")).FirstOrDefault()) != null && fin.Text == "Finalizar"));
+                cfg = (string)typeof(ProgresoEjec).GetField("str_cfg", System.Reflection.BindingFlags.NonPublic
+                    | System.Reflection.BindingFlags.Instance).GetValue(fin.FindForm());
                 fin.PerformClick();
                 Assert.True(Modal.Until(() => f.Enabled));
             });
@@ -103,20 +108,19 @@ namespace OliviaAddIn.Tests
             abre("button_resi");
             RecogidaDlg reco = OliviaGlob.inidlg.reco;
 
-            // Carga trasera, 2 ejes: 8 a 17 m3, 12 por defecto
-            Modal.Find<ComboBox>(reco, "comboBox_carg").SelectedIndex = 0;
+            // 2 ejes: carga superior 14 a 18 m3, bilateral 16 y 17, trasera 8 a 17 con 12 por defecto
             Modal.Find<ComboBox>(reco, "comboBox_vehic").SelectedIndex = 1;
+            ComboBox carg = Modal.Find<ComboBox>(reco, "comboBox_carg");
             ComboBox capac = Modal.Find<ComboBox>(reco, "comboBox_capac");
+            carg.SelectedIndex = 2;
+            Assert.Equal(new[] { 14, 16, 18 }, capac.Items.Cast<int>());
+            carg.SelectedIndex = 3;
+            Assert.Equal(new[] { 16, 17 }, capac.Items.Cast<int>());
+            carg.SelectedIndex = 0;
             Assert.Equal(new[] { 8, 10, 12, 14, 16, 17 }, capac.Items.Cast<int>());
             Assert.Equal(12, capac.SelectedItem);
             Assert.Equal(RecogidaDef.t_vaci[0], reco.reco.t_vaci);
             Assert.Equal(RecogidaDef.ancho_vehic[1], reco.reco.anch_vehic);
-
-            // Campos: al aceptar RecoCampos la recogida toma los campos y los kg por campo
-            Modal.Run(() => Modal.Find<Button>(reco, "button_campos").PerformClick(),
-                f => { Modal.Find<Button>(f, "btn_acept").PerformClick(); return true; });
-            Assert.Equal("CAPACIDAD", reco.reco.rec_capac);
-            Assert.Equal(0, reco.reco.rec_kgrec_cont);
 
             // Llenado del CSV en la fecha de inicio: contenedor 7 al 80 %, el 3 sin dato cuenta lleno
             string csv = Path.Combine(Path.GetTempPath(), "llenado.csv");
@@ -152,6 +156,19 @@ namespace OliviaAddIn.Tests
             Assert.Empty(pulsa(reco, "button_secto"));
             Assert.Equal(1, FunGDB.cuenta_filas_ftclass(OliviaGlob.Paths.PathData, "ID = 7 AND CARGA = 80"));
             Assert.True(Modal.Find<Button>(reco, "button_planif").Enabled);
+            // Sin abrir "Campos": campos y kg por campo de cfg.ini, tiempos de [Recogida], densidad del contenedor
+            foreach (string p in new[] { "/campo_capaci:CAPACIDAD ", "/campo_kgrecog:KG_REC ", "/campo_uds:UDS ",
+                "/recogida_kg:0 ", "/densidad:200 ", "/t_conv:30 ", "/t_descarg:40 ", "/t_sallleg:15 " })
+                Assert.Contains(p, cfg);
+
+            // Campos: contenedores llenos al aceptar RecoCampos
+            Modal.Run(() => Modal.Find<Button>(reco, "button_campos").PerformClick(), f =>
+            {
+                ((RecoCampos)f).props.kgrec_lleno = true;
+                Modal.Find<Button>(f, "btn_acept").PerformClick();
+                return true;
+            });
+            Assert.Equal(-1, reco.reco.rec_kgrec_cont);
 
             cierra(reco);
         }
