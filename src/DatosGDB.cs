@@ -37,8 +37,9 @@ namespace OliviaAddIn
         public bool comprueba_planif(string path, string clase)
         {
             ITable tabla;
+            // Without path the axes class lives in the network gdb and every other class in the general gdb.
             if (path == null)
-                tabla = FunGDB.dame_tabla_clase(OliviaGlob.Paths.PathGdbGen, clase);
+                tabla = FunGDB.dame_tabla_clase(clase == OliviaGlob.Capas.ftclass_ejes ? OliviaGlob.Paths.PathGdbNw : OliviaGlob.Paths.PathGdbGen, clase);
             else
                 tabla = FunGDB.dame_tabla_clase(path);
             if (tabla == null)

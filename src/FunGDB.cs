@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using ESRI.ArcGIS.Catalog;
 using ESRI.ArcGIS.CatalogUI;
 using ESRI.ArcGIS.DataSourcesFile;
@@ -365,11 +366,12 @@ namespace OliviaAddIn
         }
 
         /// <summary>
-        /// Browses for a file GDB; null when cancelled or when it does not open.
+        /// Browses for a file GDB; null when cancelled or when it does not open. With err_str, a
+        /// cancel asks it first and No browses again.
         /// </summary>
         public static IWorkspace selec_gdb(string title, int wnd_handle, string err_str)
         {
-            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFileGeodatabasesClass());
+            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFileGeodatabasesClass(), err_str);
             if (obj == null)
                 return null;
             try
@@ -384,24 +386,27 @@ namespace OliviaAddIn
         }
 
         /// <summary>
-        /// Browses for a feature class; its full path, or null when cancelled.
+        /// Browses for a feature class; its full path, or null when cancelled (asked as in selec_gdb).
         /// </summary>
         public static string selec_ftcls(string title, int wnd_handle, string err_str)
         {
-            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFeatureClassesClass());
+            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFeatureClassesClass(), err_str);
             if (obj == null)
                 return null;
             return obj.FullName;
         }
 
-        private static IGxObject selec_obj(string title, int wnd_handle, IGxObjectFilter filtro)
+        private static IGxObject selec_obj(string title, int wnd_handle, IGxObjectFilter filtro, string err_str)
         {
             IEnumGxObject sel;
             IGxDialog dlg = new GxDialogClass();
             dlg.Title = title;
             dlg.ObjectFilter = filtro;
-            if (!dlg.DoModalOpen(wnd_handle, out sel) || (sel == null))
-                return null;
+            while (!dlg.DoModalOpen(wnd_handle, out sel) || (sel == null))
+            {
+                if ((err_str == null) || (MessageBox.Show(err_str, "Olivia", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No))
+                    return null;
+            }
             return sel.Next();
         }
 

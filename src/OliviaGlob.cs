@@ -137,7 +137,7 @@ namespace OliviaAddIn
                 foreach (FieldInfo f in typeof(LimpiezaDef.Atributos).GetFields())
                     pon_ini(lineas, "Atributos", f.Name, (string)f.GetValue(null));
                 foreach (string c in campos_reco)
-                    pon_ini(lineas, "CamposReco", c, (string)typeof(RecogidaDef.Campos).GetField(c).GetValue(RecogidaDef.campos_def));
+                    pon_ini(lineas, "CamposReco", c, (string)typeof(RecogidaDef.Campos).GetField(c).GetValue(RecogidaDef.campos));
                 pon_ini(lineas, "Recogida", "kgrec_cont", RecogidaDef.kgrec_cont.ToString(CultureInfo.InvariantCulture));
                 pon_ini(lineas, "Recogida", "lleno", RecogidaDef.lleno.ToString());
                 pon_ini(lineas, "Recogida", "kgrec_camp", RecogidaDef.kgrec_camp.ToString());

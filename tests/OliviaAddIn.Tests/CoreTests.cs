@@ -74,7 +74,7 @@ namespace OliviaAddIn.Tests
 
             // Lo que cambian los diálogos, guardado con el botón del de campos de limpieza
             OliviaGlob.Paths.PathGdbNw = tmp;
-            RecogidaDef.campos_def.cons_id = "IDENT";
+            RecogidaDef.campos.cons_id = "IDENT";
             RecogidaDef.kgrec_cont = 321;
             RecogidaDef.tipos_fracc_str[0] = "Org2";
             var msgs = Modal.Run(() =>
@@ -88,7 +88,7 @@ namespace OliviaAddIn.Tests
             Assert.Empty(msgs);
 
             LimpiezaDef.Atributos.atr_bord = "x";
-            RecogidaDef.campos_def.cons_id = "x";
+            RecogidaDef.campos.cons_id = "x";
             RecogidaDef.kgrec_cont = 0;
             RecogidaDef.tipos_fracc_str[0] = "x";
             OliviaGlob.Paths.PathGdbNw = null;

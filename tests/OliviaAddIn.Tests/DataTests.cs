@@ -253,6 +253,11 @@ namespace OliviaAddIn.Tests
             gdb.path_class = Path.Combine(OliviaGlob.Paths.PathGdbNw, "ejes");
             Assert.False(gdb.exporta(limp, true));
             Assert.StartsWith("No existen en la tabla", gdb.err_st);
+
+            // Without a layer the street axes are checked in the network GDB.
+            Shp(Path.Combine(OliviaGlob.Paths.PathGdbNw, "ejes_sec.shp"), "SECTOR,SECUENCIA", new[] { L(0, 0, 10, 0) }, new object[] { 1, 1 });
+            OliviaGlob.Capas.ftclass_ejes = "ejes_sec";
+            Assert.True(gdb.comprueba_planif(null, "ejes_sec"));
         }
 
         /// <summary>

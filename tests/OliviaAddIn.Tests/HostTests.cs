@@ -117,7 +117,17 @@ namespace OliviaAddIn.Tests
             Assert.Equal("Red Navegable : " + Path.Combine(datos, "Red.gdb"), nw.Text);
             Assert.True(limp.Enabled && Modal.Find<Button>(dlg, "button_resi").Enabled && Modal.Find<Button>(dlg, "button_maqueta").Enabled);
 
-            Modal.Run(() => nw.PerformClick(), f => gx(f, null));
+            // Al cancelar pregunta: No vuelve a abrir el explorador, Sí lo deja
+            var respuestas = new[] { DialogResult.No, DialogResult.Yes };
+            int preguntas = 0;
+            Modal.Run(() => nw.PerformClick(), f =>
+            {
+                if (gx(f, null)) return true;
+                f.DialogResult = respuestas[preguntas++];
+                f.Close();
+                return true;
+            });
+            Assert.Equal(2, preguntas);
             Assert.Equal("Seleccionar NW ", nw.Text);
             Assert.False(limp.Enabled);
 
