@@ -73,28 +73,12 @@ namespace OliviaAddIn
       RecogidaDef.campos_def.cons_lateral = props.lateral;
       RecogidaDef.campos_def.cons_fracc = props.fracc;
       RecogidaDef.campos_def.cons_capac = props.capac;
-      reco.rec_capac = RecogidaDef.campos_def.cons_capac;
       RecogidaDef.campos_def.cons_uds = props.uds;
-      reco.rec_uds = RecogidaDef.campos_def.cons_uds;
       RecogidaDef.campos_def.cons_kgrec = props.kgrec_camp;
-      reco.rec_kg = RecogidaDef.campos_def.cons_kgrec;
       RecogidaDef.lleno = props.kgrec_lleno;
       RecogidaDef.kgrec_camp = props.kgrec_selec;
       RecogidaDef.kgrec_cont = props.kgrec_val;
-      // The checks run in precedence order: a full container wins over a field, and a field wins
-      // over a fixed value. The -1 and 0 codes do not overlap any positive fixed kg value.
-      if (RecogidaDef.lleno)
-      {
-        reco.rec_kgrec_cont = -1;
-      }
-      else if(RecogidaDef.kgrec_camp)
-      {
-        reco.rec_kgrec_cont = 0;
-      }
-      else
-      {
-        reco.rec_kgrec_cont = props.kgrec_val;
-      }
+      toma_campos(reco);
 
       RecogidaDef.tipos_fracc_str[0] = props.atr_frac_org;
       RecogidaDef.tipos_fracc_str[1] = props.atr_frac_res;
@@ -120,6 +104,30 @@ namespace OliviaAddIn
       this.ClientSize = new System.Drawing.Size(292, 309);
       this.Name = "RecoCampos";
       this.ResumeLayout(false);
+    }
+    /// <summary>
+    /// Gives reco the field names and the kg rule now in force (campos_def, lleno, kgrec_camp,
+    /// kgrec_cont), as accept does; the collection window calls it when it creates its Recogida.
+    /// </summary>
+    public static void toma_campos(Recogida reco)
+    {
+      reco.rec_capac = RecogidaDef.campos_def.cons_capac;
+      reco.rec_uds = RecogidaDef.campos_def.cons_uds;
+      reco.rec_kg = RecogidaDef.campos_def.cons_kgrec;
+      // The checks run in precedence order: a full container wins over a field, and a field wins
+      // over a fixed value. The -1 and 0 codes do not overlap any positive fixed kg value.
+      if (RecogidaDef.lleno)
+      {
+        reco.rec_kgrec_cont = -1;
+      }
+      else if(RecogidaDef.kgrec_camp)
+      {
+        reco.rec_kgrec_cont = 0;
+      }
+      else
+      {
+        reco.rec_kgrec_cont = RecogidaDef.kgrec_cont;
+      }
     }
     protected override void button_guardar_Click(object sender, EventArgs e)
     {

@@ -85,7 +85,7 @@ namespace OliviaAddIn
     public string rec_capac = null;
     public string rec_uds = null;
     /// <summary>
-    /// Set by RecoCampos on accept: -1 means full containers or sensor data, 0 means the kg are
+    /// Set by RecoCampos.toma_campos: -1 means full containers or sensor data, 0 means the kg are
     /// read from a field, and a positive value is a fixed kg per collection.
     /// </summary>
     public int rec_kgrec_cont = - 1;

@@ -17,10 +17,7 @@ namespace OliviaAddIn
 
             reco = new Recogida();
             // Campos y kg como los daría RecoCampos al aceptar, y tiempos de [Recogida]
-            reco.rec_capac = RecogidaDef.campos_def.cons_capac;
-            reco.rec_uds = RecogidaDef.campos_def.cons_uds;
-            reco.rec_kg = RecogidaDef.campos_def.cons_kgrec;
-            reco.rec_kgrec_cont = RecogidaDef.lleno ? -1 : (RecogidaDef.kgrec_camp ? 0 : RecogidaDef.kgrec_cont);
+            RecoCampos.toma_campos(reco);
             reco.t_conv = RecogidaDef.Parametros.t_conv;
             reco.t_descan = RecogidaDef.Parametros.t_descanso;
             reco.h_ini = RecogidaDef.Parametros.h_inicio;
