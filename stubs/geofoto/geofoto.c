@@ -1,6 +1,7 @@
 /* Stand-in of the optimisation engine (GeoFoto): listens on the port given as its only argument
  * and answers the add-in's messages (4-byte big-endian length + UTF-8 text). It computes nothing
- * and writes no results: it only reports progress on the data named in the config. */
+ * and writes no results: it only reports progress on the data named in the config. Planning runs
+ * stop at 50 % for five polls of permutations, which a CANCELA ends without ending the run. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -71,7 +72,7 @@ int main(int argc, char **argv)
         return 1;
     }
 
-    int planif = 0, progreso = 0, fin = 0;
+    int planif = 0, progreso = 0, fin = 0, permu = 0;
     long n_amb = -1;
     char path_data[4096] = "", txt[4200];
     for (;;) {
@@ -83,6 +84,7 @@ int main(int argc, char **argv)
                 /* CONFIG sectoriza; CONFIG_PLANIF y CONFIG_TODO acaban planificando */
                 planif = msg[7] == '_';
                 progreso = fin = 0;
+                permu = planif ? 5 : 0;
                 path_data[0] = 0;
                 char *p = strstr(msg, "/path_data:");
                 if (p) {
@@ -96,7 +98,8 @@ int main(int argc, char **argv)
                 n_amb = cuenta_registros(path_data);
                 envia(cli, "CONFIG_OK");
             } else if (strcmp(msg, "PROGRESO") == 0) {
-                if (progreso < 100) progreso += 25;
+                if (progreso == 50 && permu > 0) permu--;
+                else if (progreso < 100) progreso += 25;
                 snprintf(txt, sizeof(txt), "%d", progreso);
                 envia(cli, txt);
             } else if (strcmp(msg, "TAREA") == 0) {
@@ -107,11 +110,14 @@ int main(int argc, char **argv)
                     snprintf(txt, sizeof(txt), "%s %ld ámbitos procesados",
                              planif ? "PLANIF_FIN" : "SECTORES_FIN", n_amb);
                     fin = 1;
-                } else
+                } else if (progreso == 50 && permu > 0)
+                    snprintf(txt, sizeof(txt), "Calculando permutaciones de %ld ámbitos", n_amb);
+                else
                     snprintf(txt, sizeof(txt), "Procesando %ld ámbitos", n_amb);
                 envia(cli, txt);
             } else if (strcmp(msg, "CANCELA") == 0) {
-                fin = 1;
+                if (progreso == 50 && permu > 0) permu = 0;
+                else fin = 1;
                 envia(cli, "CANCELA_OK");
             } else
                 envia(cli, "0");

@@ -140,7 +140,7 @@ namespace OliviaAddIn.Tests
         /// Starts a run of the engine stand-in on a data file of three records and returns its
         /// progress window.
         /// </summary>
-        private ProgresoEjec arranca(LimpiezaDlg lim)
+        private ProgresoEjec arranca(LimpiezaDlg lim, OliviaDef.GeneralDef.ModosCalcu modo = OliviaDef.GeneralDef.ModosCalcu.SECTORIZACION)
         {
             lee();
             OliviaGlob.ip = OliviaGlob.dame_local_ips()[0];
@@ -151,7 +151,7 @@ namespace OliviaAddIn.Tests
             OliviaGlob.Paths.PathData = data;
             OliviaGlob.Paths.PathNW = data;
             var ej = new EjecutaLimp();
-            Assert.True(ej.configura_ops_geo(new Limpieza { tipo_tto = 5 }, (int)OliviaDef.GeneralDef.ModosCalcu.SECTORIZACION));
+            Assert.True(ej.configura_ops_geo(new Limpieza { tipo_tto = 5 }, (int)modo));
             OliviaGlob.tip_oliv = OliviaDef.GeneralDef.TiposOliv.limpieza;
             lim.Enabled = false;
             Assert.True(ej.ejec(), ej.err_str);
@@ -161,6 +161,7 @@ namespace OliviaAddIn.Tests
         [Fact]
         public void Ejecucion_llega_a_sectores_fin_y_se_cancela()
         {
+            lee();
             var lim = new LimpiezaDlg();
             var msgs = Modal.Run(() =>
             {
@@ -172,6 +173,20 @@ namespace OliviaAddIn.Tests
                 boton.PerformClick();
                 Assert.True(Modal.Until(() => !prog.Visible && lim.Enabled));
                 Assert.True(Modal.Find<Button>(lim, "button_planif").Enabled);
+                Assert.Empty(Process.GetProcessesByName("geofoto"));
+
+                // Planificación: el botón para las permutaciones y la ejecución sigue hasta el final
+                prog = arranca(lim, OliviaDef.GeneralDef.ModosCalcu.PLANIFICACION);
+                label = Modal.Find<Label>(prog, "label_progr");
+                boton = Modal.Find<Button>(prog, "button_canc");
+                Assert.True(Modal.Until(() => boton.Text == "Parar permu."), label.Text);
+                Assert.Equal("Calculando permutaciones de 3 ámbitos", label.Text);
+                boton.PerformClick();
+                Assert.Equal("Cancelar", boton.Text);
+                Assert.True(Modal.Until(() => boton.Text == "Finalizar"), label.Text);
+                Assert.Equal("Finalizada planificación\n 3 ámbitos procesados", label.Text);
+                boton.PerformClick();
+                Assert.True(Modal.Until(() => !prog.Visible && lim.Enabled));
                 Assert.Empty(Process.GetProcessesByName("geofoto"));
 
                 // Cancelada a mitad: termina sin éxito y también cierra el motor
