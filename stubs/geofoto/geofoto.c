@@ -80,6 +80,7 @@ int main(int argc, char **argv)
         if (cli < 0) continue;
         char *msg;
         while ((msg = recibe(cli)) != NULL) {
+            int en_permu = progreso == 50 && permu > 0; /* fase de permutaciones de la planificación */
             if (strncmp(msg, "/CONFIG", 7) == 0) {
                 /* CONFIG sectoriza; CONFIG_PLANIF y CONFIG_TODO acaban planificando */
                 planif = msg[7] == '_';
@@ -98,7 +99,7 @@ int main(int argc, char **argv)
                 n_amb = cuenta_registros(path_data);
                 envia(cli, "CONFIG_OK");
             } else if (strcmp(msg, "PROGRESO") == 0) {
-                if (progreso == 50 && permu > 0) permu--;
+                if (en_permu) permu--;
                 else if (progreso < 100) progreso += 25;
                 snprintf(txt, sizeof(txt), "%d", progreso);
                 envia(cli, txt);
@@ -110,13 +111,13 @@ int main(int argc, char **argv)
                     snprintf(txt, sizeof(txt), "%s %ld ámbitos procesados",
                              planif ? "PLANIF_FIN" : "SECTORES_FIN", n_amb);
                     fin = 1;
-                } else if (progreso == 50 && permu > 0)
+                } else if (en_permu)
                     snprintf(txt, sizeof(txt), "Calculando permutaciones de %ld ámbitos", n_amb);
                 else
                     snprintf(txt, sizeof(txt), "Procesando %ld ámbitos", n_amb);
                 envia(cli, txt);
             } else if (strcmp(msg, "CANCELA") == 0) {
-                if (progreso == 50 && permu > 0) permu = 0;
+                if (en_permu) permu = 0;
                 else fin = 1;
                 envia(cli, "CANCELA_OK");
             } else
