@@ -104,6 +104,7 @@ namespace OliviaAddIn
                     break;
                 }
             }
+            FunGDB.libera(table);
             if (ind < nlongi)
                 return false;
             return true;
@@ -219,7 +220,7 @@ namespace OliviaAddIn
             IGeometry geom1 = null;
             string nom_class = null;
             IDatasetName shp_nw_name = null;
-            bool amplia_rest_circ = false;
+            bool amplia_rest_circ = true;
 
             if (limp == null)
             {

@@ -48,7 +48,8 @@ namespace OliviaAddIn
         private void EditTxtPlant_Resize(object sender, EventArgs e)
         {
             button1.Top = ClientSize.Height - top_buttons;
-            propertyGrid_txtplant.Size = new System.Drawing.Size(ClientSize.Width - right_props, ClientSize.Height - bottom_props);
+            propertyGrid_txtplant.Size = new System.Drawing.Size(ClientSize.Width - right_props - propertyGrid_txtplant.Left,
+                ClientSize.Height - bottom_props - propertyGrid_txtplant.Top);
         }
 
 
@@ -85,7 +86,9 @@ namespace OliviaAddIn
             // Blocks until the drop-down closes; the box's text is then returned as the new value.
             _editorService.DropDownControl(txt);
 
-            return txt.Text;
+            value = txt.Text;
+            txt.Dispose();
+            return value;
         }
     }
 

@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 
 namespace OliviaAddIn
 {
@@ -56,8 +58,8 @@ namespace OliviaAddIn
             button_guardar.Top = this.ClientSize.Height - top_buttons;
             button_reset.Top = this.ClientSize.Height - top_buttons;
             btn_acept.Top = this.ClientSize.Height - top_buttons;
-            propertyGrid.Size = new System.Drawing.Size(this.ClientSize.Width - right_props,
-                this.ClientSize.Height - bottom_props);
+            propertyGrid.Size = new System.Drawing.Size(this.ClientSize.Width - right_props - propertyGrid.Left,
+                this.ClientSize.Height - bottom_props - propertyGrid.Top);
         }
         #endregion
 
@@ -134,6 +136,10 @@ namespace OliviaAddIn
     {
         public LimpCamposProps props;
         private Limpieza limp = null;
+        // The grid writes into LimpiezaDef at once, so reset gives back the values it had at opening.
+        private static readonly FieldInfo[] campos_limp = typeof(LimpiezaDef.Campos).GetFields()
+            .Concat(typeof(LimpiezaDef.Atributos).GetFields()).ToArray();
+        private readonly object[] inicial = Array.ConvertAll(campos_limp, f => f.GetValue(null));
         public LimpCampos(Limpieza limp)
         {
             props = new LimpCamposProps();
@@ -262,6 +268,8 @@ namespace OliviaAddIn
         #region Controladores de eventos
         protected override void button_reset_Click(object sender, EventArgs e)
         {            
+            for (int i = 0; i < campos_limp.Length; i++)
+                campos_limp[i].SetValue(null, inicial[i]);
             // Refresh is needed because the grid does not notice values changed outside it.
             reinicia();
             this.propertyGrid.Refresh();

@@ -140,6 +140,7 @@ namespace OliviaAddIn
             {
                 MessageBox.Show("Error al iniciar la ventana de Limpieza", "Olivia", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
+                enable_buttons(true, true);
                 return;
             }
         }
@@ -170,6 +171,7 @@ namespace OliviaAddIn
             {
                 MessageBox.Show("Error al iniciar la ventana de Recogida", "Olivia", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
+                enable_buttons(true, true);
                 return;
             }
         }

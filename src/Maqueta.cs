@@ -110,10 +110,13 @@ namespace OliviaAddIn
                 // qrTable is reassigned here to the municipality table, so the row count below
                 // counts municipality polygons that intersect the feature, not study rows.
                 qrTable = featOut_Wks.OpenTable(datasetName.Name);
+                FunGDB.libera(featOut_Wks);
                 index = qrTable.FindField("NAME");
                 // The "NAME" field index is read from the municipality table, not from the study
-                // layer, because feat_muni comes from the municipality feature class.
-                muni = (string)feat_muni.get_Value(index);
+                // layer, because feat_muni comes from the municipality feature class. With no
+                // municipality under the feature muni is null, and the count below finds none.
+                muni = (string)feat_muni?.get_Value(index);
+                FunGDB.libera(featCursor);
 
             // The target names point at the study geodatabase (wkName), so the municipality copy
             // is written next to the layer being laid out, inside the municipality feature
@@ -129,6 +132,7 @@ namespace OliviaAddIn
             PTargetDatasetName.WorkspaceName = wkName;
 
             var en = workspacee.get_Datasets(esriDatasetType.esriDTFeatureDataset);
+            FunGDB.libera(workspacee);
 
             //Miramos si la feature dataset municipio ya está para salir
             featDataset = en.Next();
@@ -258,9 +262,14 @@ namespace OliviaAddIn
             {
                 path_foto = OpenPictFileDlg.FileName;
 
-                // A JPEG picture element is used for every filter choice, so BMP, TIFF and PNG
-                // files depend on it accepting those formats.
-                pPictureElement = new JpgPictureElement();
+                // Each image format has its own picture element; JPEG is the default.
+                switch (Path.GetExtension(path_foto).ToLower())
+                {
+                    case ".bmp": pPictureElement = new BmpPictureElement(); break;
+                    case ".tiff": pPictureElement = new TifPictureElement(); break;
+                    case ".png": pPictureElement = new PngPictureElement(); break;
+                    default: pPictureElement = new JpgPictureElement(); break;
+                }
 
                 pPictureElement.ImportPictureFromFile(path_foto);
 
@@ -668,10 +677,9 @@ namespace OliviaAddIn
                 saveDialog.Title = "Guardar Documento de Mapa Como";
                 saveDialog.Filter = "Documentos de Mapa (*.mxd)|*.mxd";
                 saveDialog.FileName = title;
-                saveDialog.ShowDialog();
+                // A cancelled dialog leaves FileName as the proposed title, so it saves nothing.
+                if (saveDialog.ShowDialog() != DialogResult.OK) return;
                 string mxdPath = saveDialog.FileName;
-                // A cancelled dialog leaves FileName as the proposed title, not empty, so this
-                // check only returns when the title itself was empty.
                 if (mxdPath == "") return;
 
                 ArcMap.Application.SaveAsDocument(mxdPath, false);
@@ -699,6 +707,7 @@ namespace OliviaAddIn
                 System.Console.WriteLine(ex.Message);
                 string sout = gp.GetMessages(ref other);
                 System.Console.WriteLine(sout);
+                throw;
             }
         }
 
@@ -1027,7 +1036,10 @@ namespace OliviaAddIn
                     pPageLayout = OliviaGlob.mapa.pon_plantilla( out name_plantilla);
 
                     if (pPageLayout == null)
+                    {
+                        FunGDB.libera(feat_wrk);
                         return false;
+                    }
 
                     uniqueValueRenderer = OliviaGlob.gdb.pinta_sectores(wksp.PathName, capas.capas_maquetar[index], 2);
 
@@ -1035,6 +1047,7 @@ namespace OliviaAddIn
                     {
                         err_str = OliviaGlob.gdb.err_st;
                         limpia_vista();
+                        FunGDB.libera(feat_wrk);
                         return false;
                     }
                     string name;
@@ -1065,6 +1078,7 @@ namespace OliviaAddIn
                     if (!OliviaGlob.mapa.rellena_plantilla(pPageLayout, shp_data_name, name, 0))
                     {
                         limpia_vista();
+                        FunGDB.libera(feat_wrk);
                         return false;
                     }
 

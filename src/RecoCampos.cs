@@ -15,6 +15,11 @@ namespace OliviaAddIn
   {
     public RecoCamposProps props;
     private Recogida reco = null;
+    // The grid writes the fixed kg and the names into RecogidaDef at once, so reset gives back
+    // the values they had at opening.
+    private readonly int kgrec_ini = RecogidaDef.kgrec_cont;
+    private readonly string[] fracc_ini = (string[])RecogidaDef.tipos_fracc_str.Clone();
+    private readonly string[] carg_ini = (string[])RecogidaDef.tipos_carg_str.Clone();
 
     public RecoCampos(Recogida reco)
     {
@@ -61,6 +66,9 @@ namespace OliviaAddIn
     }
     protected override void button_reset_Click(object sender, EventArgs e)
     {
+      RecogidaDef.kgrec_cont = kgrec_ini;
+      fracc_ini.CopyTo(RecogidaDef.tipos_fracc_str, 0);
+      carg_ini.CopyTo(RecogidaDef.tipos_carg_str, 0);
       reinicia();
       propertyGrid.Refresh();
     }

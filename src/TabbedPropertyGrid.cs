@@ -37,9 +37,8 @@ namespace OliviaAddIn
 
         void Form_KeyDown(object sender, KeyEventArgs e)
         {
-            // The handler is form-wide, so it acts only when the mouse pointer is over the grid,
-            // whatever control has focus.
-            if (!this.RectangleToScreen(this.ClientRectangle).Contains(Cursor.Position)) return;
+            // The handler is form-wide, so it acts only when the grid has the focus.
+            if (!this.ContainsFocus) return;
             if (e.KeyCode == Keys.Tab)
             {
                 e.Handled = true;
@@ -58,10 +57,10 @@ namespace OliviaAddIn
                 int currentIndex = gridItems.IndexOf(currentItem);
                 int nextIndex = currentIndex + 1;
                 // Past the last property, focus passes to the next control in the form's tab
-                // order.
+                // order, back to the first after the last.
                 if (nextIndex >= gridItems.Count)
                 {
-                    parent.GetNextControl(this, true).Focus();
+                    parent.SelectNextControl(this, true, true, true, true);
                     return;
                 }
                 this.SelectedGridItem = gridItems[nextIndex];

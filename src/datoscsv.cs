@@ -45,20 +45,19 @@ namespace OliviaAddIn
         {
             try
             {
-                // reinicia runs before reco is assigned and before the combo is filled; a
-                // malformed stored date throws here and leaves the form with only the error
-                // message shown.
+                // reco is assigned and the combo filled before reinicia; a malformed stored date
+                // throws there and leaves the form with the error message shown.
                 InitializeComponent();
-
-                //Obtengo los datos del registro
-                reinicia();
+                this.reco = reco;
 
                 //añado combobox
                 this.comboBox_media.Items.AddRange(combo);
 
+                //Obtengo los datos del registro
+                reinicia();
+
                 // Every input stays disabled until a CSV is picked in button_abrir_Click.
                 this.dateTimePicker_fin.Enabled = false;
-                this.reco = reco;
 
                 this.textBox_id.Enabled = false;
                 this.textBox_fecha.Enabled = false;
@@ -150,10 +149,10 @@ namespace OliviaAddIn
             this.dateTimePicker_ini.Value = f_ini;
             // Min and max are set after Value, so a stored date after 2050-01-01 trips the new
             // MaxDate.
-            this.dateTimePicker_ini.MinDate = new DateTime(1, 1, 1, 0, 0, 0);
+            this.dateTimePicker_ini.MinDate = DateTimePicker.MinimumDateTime;
             this.dateTimePicker_ini.MaxDate = new DateTime(2050, 1, 1, 0, 0, 0);
             this.dateTimePicker_fin.Value = f_fin;
-            this.dateTimePicker_fin.MinDate = new DateTime(1, 1, 1, 0, 0, 0);
+            this.dateTimePicker_fin.MinDate = DateTimePicker.MinimumDateTime;
             this.dateTimePicker_fin.MaxDate = new DateTime(2050, 1, 1, 0, 0, 0);
         }
 
@@ -237,10 +236,6 @@ namespace OliviaAddIn
             {
                 reco.id = new List<int>();
                 reco.cargas = new List<double>();
-
-                // Set before validation, so an early return on a bad selection still counts as
-                // accepted and FormClosed keeps the new lists.
-                acept = true;
 
                 //Almaceno todos los valores en la clase
                 RecogidaDef.campos.cons_id_csv = this.textBox_id.Text;
@@ -378,10 +373,12 @@ namespace OliviaAddIn
                         //Bolco en al registro
                         if (i == fechas.Count-1 || idis[i] != idis[i+1])
                         {
-                            reco.id.Add(Convert.ToInt32(idis[i]));
-                            // A group with no dates in range gives 0/0, which is NaN for a double
-                            // and not an exception, so that id is still added with NaN.
-                            reco.cargas.Add(llen_ac / llen);
+                            // A group with no dates in range is left out, as in single-date mode.
+                            if (llen > 0)
+                            {
+                                reco.id.Add(Convert.ToInt32(idis[i]));
+                                reco.cargas.Add(llen_ac / llen);
+                            }
                             llen = 0;
                             llen_ac = 0;
                         }
@@ -403,8 +400,9 @@ namespace OliviaAddIn
                     }
                 }
 
-                // Close runs only after a full parse; any exception leaves the dialog open with
-                // acept already true.
+                // Accepted only after a full parse; an early return or an exception leaves the
+                // dialog open, and closing it then clears reco.
+                acept = true;
                 this.Close();
             }
             catch (Exception ex)

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
 using ESRI.ArcGIS.Display;
@@ -320,22 +321,35 @@ namespace ESRI.ArcGIS.Carto
         }
     }
 
-    /// <summary>A picture element; reads the image only for its size.</summary>
-    public class JpgPictureElement : ElementoPagina, IPictureElement
+    /// <summary>A picture element of one image format; reads the image only for its size and
+    /// refuses a file of another format.</summary>
+    public abstract class ElementoImagen : ElementoPagina, IPictureElement
     {
+        private readonly ImageFormat formato;
         private string path;
         public double PictureAspectRatio { get; private set; }
         public bool MaintainAspectRatio { get; set; }
 
+        protected ElementoImagen(ImageFormat formato) { this.formato = formato; }
+
         public void ImportPictureFromFile(string path)
         {
             using (Image img = Image.FromFile(path))
+            {
+                if (!img.RawFormat.Equals(formato))
+                    throw new ArgumentException("El elemento de imagen " + formato + " no importa " + path);
                 PictureAspectRatio = (double)img.Width / img.Height;
+            }
             this.path = path;
         }
 
         internal override string Describe() { return "Imagen \"" + path + "\" " + Env(Geometry); }
     }
+
+    public class JpgPictureElement : ElementoImagen { public JpgPictureElement() : base(ImageFormat.Jpeg) { } }
+    public class PngPictureElement : ElementoImagen { public PngPictureElement() : base(ImageFormat.Png) { } }
+    public class BmpPictureElement : ElementoImagen { public BmpPictureElement() : base(ImageFormat.Bmp) { } }
+    public class TifPictureElement : ElementoImagen { public TifPictureElement() : base(ImageFormat.Tiff) { } }
 
     public class LineElementClass : ElementoPagina, ILineElement
     {

@@ -81,6 +81,10 @@ namespace OliviaAddIn.Tests
             {
                 var limp = new LimpCampos(null);
                 limp.Show();
+                // Reset devuelve lo que había al abrir
+                limp.props.atr_bord = "otro";
+                Modal.Find<Button>(limp, "button_reset").PerformClick();
+                Assert.Equal("Bordillo", LimpiezaDef.Atributos.atr_bord);
                 limp.props.atr_bord = "Bord'e";
                 Modal.Find<Button>(limp, "button_guardar").PerformClick();
                 limp.Close();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.ArcMapUI;
@@ -166,27 +168,36 @@ namespace OliviaAddIn.Tests
             Assert.Contains(msgs, m => m.StartsWith("No se encuentra el archivo No_existe.pdf"));
         }
 
-        [Fact]
-        public void Maqueta_de_resultados_guarda_documento_con_sectores_textos_e_imagenes()
+        /// <summary>Simulates a key pressed in form (its KeyDown event).</summary>
+        private static void tecla(Form form, Keys k)
         {
-            string gdb = Path.Combine(tmp, "Resultados.gdb");
-            foreach (string f in Directory.GetFiles(Path.Combine(datos, "Resultados.gdb"), "*", SearchOption.AllDirectories))
-            {
-                string dest = gdb + f.Substring(Path.Combine(datos, "Resultados.gdb").Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(dest));
-                File.Copy(f, dest);
-            }
-            string doc = Path.Combine(tmp, "Barrido_Ruta.mxd");
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(k) });
+        }
+
+        /// <summary>Last property of the grid, in display order.</summary>
+        private static GridItem ultima(PropertyGrid grid)
+        {
+            GridItem item = grid.SelectedGridItem;
+            while (item.Parent != null) item = item.Parent;
+            while (item.GridItems.Count > 0) item = item.GridItems[item.GridItems.Count - 1];
+            return item;
+        }
+
+        /// <summary>
+        /// Lays out capa of gdb from a new start window with the example images and seven texts;
+        /// saves the document as doc, or cancels the save when doc is null.
+        /// </summary>
+        private static List<string> maqueta(string gdb, string capa, string doc, List<string> capas_vistas = null)
+        {
             InicioDlg dlg = abre_inicio();
-            var msgs = Modal.Run(() => Modal.Find<Button>(dlg, "button_maqueta").PerformClick(), f =>
+            return Modal.Run(() => Modal.Find<Button>(dlg, "button_maqueta").PerformClick(), f =>
             {
                 if (gx(f, gdb)) return true;
-                var capas = f as ListCapasMaqueta;
-                if (capas != null)
+                if (f is ListCapasMaqueta)
                 {
                     var lista = Modal.Find<ListBox>(f, "listBox_maqueta");
-                    Assert.Equal(new[] { "Barrido_Ruta", "Barrido_Sectores" }, lista.Items.Cast<string>().OrderBy(s => s));
-                    lista.SelectedItem = "Barrido_Ruta";
+                    capas_vistas?.AddRange(lista.Items.Cast<string>());
+                    lista.SelectedItem = capa;
                     Modal.Find<Button>(f, "bt_acept").PerformClick();
                     return true;
                 }
@@ -199,10 +210,27 @@ namespace OliviaAddIn.Tests
                 }
                 if (f.Text.Contains("imagen del cliente")) Modal.Fichero(f, Path.Combine(datos, "cliente.png"));
                 else if (f.Text.Contains("imagen del licitador")) Modal.Fichero(f, Path.Combine(datos, "licitador.jpg"));
-                else if (f.Text.StartsWith("Guardar Documento")) Modal.Fichero(f, doc);
+                else if (f.Text.StartsWith("Guardar Documento") && doc != null) Modal.Fichero(f, doc);
+                else if (f.Text.StartsWith("Guardar Documento")) f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
                 else return false;
                 return true;
             });
+        }
+
+        [Fact]
+        public void Maqueta_de_resultados_guarda_documento_con_sectores_textos_e_imagenes()
+        {
+            string gdb = Path.Combine(tmp, "Resultados.gdb");
+            foreach (string f in Directory.GetFiles(Path.Combine(datos, "Resultados.gdb"), "*", SearchOption.AllDirectories))
+            {
+                string dest = gdb + f.Substring(Path.Combine(datos, "Resultados.gdb").Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(dest));
+                File.Copy(f, dest);
+            }
+            string doc = Path.Combine(tmp, "Barrido_Ruta.mxd");
+            var capas = new List<string>();
+            var msgs = maqueta(gdb, "Barrido_Ruta", doc, capas);
+            Assert.Equal(new[] { "Barrido_Ruta", "Barrido_Sectores" }, capas.OrderBy(s => s));
             Assert.Empty(msgs);
             Assert.True(File.Exists(Path.Combine(gdb, "Municipio", "Villaverde.shp")));
             Assert.False(OliviaGlob.ya_open_app);
@@ -219,6 +247,56 @@ namespace OliviaAddIn.Tests
             Assert.Contains(lin, l => l.StartsWith("Elemento: Imagen \"" + Path.Combine(datos, "cliente.png") + "\""));
             // La del licitador va al fondo
             Assert.StartsWith("Elemento: Imagen \"" + Path.Combine(datos, "licitador.jpg") + "\"", lin.First(l => l.StartsWith("Elemento:")));
+
+            // Cancelar el guardado no guarda nada
+            File.Delete("Barrido_Sectores");
+            Assert.Empty(maqueta(gdb, "Barrido_Sectores", null));
+            Assert.False(File.Exists("Barrido_Sectores") || File.Exists("Barrido_Sectores.mxd"));
+
+            // Una capa fuera de todo municipio se rechaza con su mensaje
+            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { new NetTopologySuite.Features.Feature(
+                new NetTopologySuite.Geometries.GeometryFactory().ToGeometry(new NetTopologySuite.Geometries.Envelope(0, 10, 0, 10)),
+                new NetTopologySuite.Features.AttributesTable { { "SECTOR", 1 } }) }, Path.Combine(gdb, "Resultados", "Lejos_Sectores.shp"));
+            Assert.Contains("No se encuentra el municipio sobre el que se está realizando el estudio", maqueta(gdb, "Lejos_Sectores", doc));
+        }
+
+        [Fact]
+        public void Textos_de_maqueta_tab_pasa_de_propiedad_solo_con_foco_en_la_rejilla()
+        {
+            var txt = new EditTxtPlant();
+            txt.Show();
+            var grid = Modal.Find<TabbedPropertyGrid>(txt, "propertyGrid_txtplant");
+            var boton = Modal.Find<Button>(txt, "button1");
+            // Con el foco en la rejilla y el puntero fuera, Tab pasa a la propiedad siguiente
+            grid.Focus();
+            Cursor.Position = new System.Drawing.Point(txt.Right + 50, txt.Bottom + 50);
+            GridItem antes = grid.SelectedGridItem;
+            tecla(txt, Keys.Tab);
+            Assert.NotSame(antes, grid.SelectedGridItem);
+            // Tras la última, al botón
+            grid.SelectedGridItem = ultima(grid);
+            tecla(txt, Keys.Tab);
+            Assert.True(boton.Focused);
+            // Con el foco en el botón y el puntero sobre la rejilla, la rejilla no se mueve
+            Cursor.Position = grid.PointToScreen(new System.Drawing.Point(20, 20));
+            antes = grid.SelectedGridItem;
+            tecla(txt, Keys.Tab);
+            Assert.Same(antes, grid.SelectedGridItem);
+            txt.Close();
+
+            // Rejilla la última en el orden de tabulación: tras su última propiedad vuelve al primer control
+            var form = new Form();
+            var caja = new TextBox();
+            var rejilla = new TabbedPropertyGrid { SelectedObject = new EditTxtPlantProps() };
+            form.Controls.Add(caja);
+            form.Controls.Add(rejilla);
+            rejilla.SetParent(form);
+            form.Show();
+            rejilla.Focus();
+            rejilla.SelectedGridItem = ultima(rejilla);
+            tecla(form, Keys.Tab);
+            Assert.True(caja.Focused);
+            form.Close();
         }
     }
 }

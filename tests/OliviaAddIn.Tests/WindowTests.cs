@@ -56,6 +56,23 @@ namespace OliviaAddIn.Tests
             });
         }
 
+        /// <summary>
+        /// Opens the CSV fill-data window of reco and runs hace on it; the file picker gets csv.
+        /// </summary>
+        private static List<string> datos_csv(RecogidaDlg reco, string csv, System.Action<Form> hace)
+        {
+            return Modal.Run(() => Modal.Find<Button>(reco, "button_csv").PerformClick(), f =>
+            {
+                if (f is DatosCsv)
+                    f.BeginInvoke((System.Action)(() => hace(f)));
+                else if (f.Text == "Abrir tabla de datos")
+                    Modal.Fichero(f, csv);
+                else
+                    return false;
+                return true;
+            });
+        }
+
         [Fact]
         public void Limpieza_ofrece_ambitos_y_sectoriza()
         {
@@ -125,22 +142,21 @@ namespace OliviaAddIn.Tests
             // Llenado del CSV en la fecha de inicio: contenedor 7 al 80 %, el 3 sin dato cuenta lleno
             string csv = Path.Combine(Path.GetTempPath(), "llenado.csv");
             File.WriteAllLines(csv, new[] { "ID;FECHA;LLENADO", "7;01/01/2026 0:00;80", "3;01/01/2026 0:00;", "7;02/01/2026 0:00;50" });
-            Modal.Run(() => Modal.Find<Button>(reco, "button_csv").PerformClick(), f =>
+            // Sin elegir si se hace la media no se acepta, y al cerrar no queda nada
+            Assert.Equal(new[] { "Hay que seleccionar si se requiere hacer la media de fechas" }, datos_csv(reco, csv, f =>
             {
-                if (f is DatosCsv)
-                    f.BeginInvoke((System.Action)(() =>
-                    {
-                        Modal.Find<Button>(f, "button_abrir").PerformClick();
-                        Modal.Find<ComboBox>(f, "comboBox_media").SelectedIndex = 0;
-                        Modal.Find<Button>(f, "btn_acept").PerformClick();
-                    }));
-                else if (f.Text == "Abrir tabla de datos")
-                    Modal.Fichero(f, csv);
-                else
-                    return false;
-                return true;
+                Modal.Find<Button>(f, "button_abrir").PerformClick();
+                Modal.Find<Button>(f, "btn_acept").PerformClick();
+                f.Close();
+            }));
+            Assert.Null(reco.reco.id);
+            Assert.Null(reco.reco.cargas);
+            datos_csv(reco, csv, f =>
+            {
+                Modal.Find<Button>(f, "button_abrir").PerformClick();
+                Modal.Find<ComboBox>(f, "comboBox_media").SelectedIndex = 0;
+                Modal.Find<Button>(f, "btn_acept").PerformClick();
             });
-            File.Delete(csv);
             Assert.Equal(new[] { 7, 3 }, reco.reco.id);
             Assert.Equal(new[] { 80.0, 100.0 }, reco.reco.cargas);
 
@@ -169,6 +185,33 @@ namespace OliviaAddIn.Tests
                 return true;
             });
             Assert.Equal(-1, reco.reco.rec_kgrec_cont);
+
+            // Media del 2 al 3 de enero: solo el último grupo del 7 tiene filas en el rango
+            datos_csv(reco, csv, f =>
+            {
+                Modal.Find<Button>(f, "button_abrir").PerformClick();
+                Modal.Find<ComboBox>(f, "comboBox_media").SelectedIndex = 1;
+                Modal.Find<DateTimePicker>(f, "dateTimePicker_ini").Value = new System.DateTime(2026, 1, 2);
+                Modal.Find<DateTimePicker>(f, "dateTimePicker_fin").Value = new System.DateTime(2026, 1, 3);
+                Modal.Find<Button>(f, "btn_acept").PerformClick();
+            });
+            File.Delete(csv);
+            Assert.Equal(new[] { 7 }, reco.reco.id);
+            Assert.Equal(new[] { 50.0 }, reco.reco.cargas);
+
+            // Una fecha guardada mal formada: la ventana avisa, ofrece la media y se cierra sin fallo
+            string fechai = RecogidaDef.campos.cons_fechai_csv;
+            RecogidaDef.campos.cons_fechai_csv = "";
+            int opciones = 0;
+            var msgs = datos_csv(reco, csv, f =>
+            {
+                opciones = Modal.Find<ComboBox>(f, "comboBox_media").Items.Count;
+                f.Close();
+            });
+            RecogidaDef.campos.cons_fechai_csv = fechai;
+            Assert.Equal(new[] { "Error al iniciar la ventana de campos de CSV" }, msgs);
+            Assert.Equal(2, opciones);
+            Assert.Null(reco.reco.id);
 
             cierra(reco);
         }
