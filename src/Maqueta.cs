@@ -1026,9 +1026,10 @@ namespace OliviaAddIn
                     // over into the next document.
                     limpia_vista();
 
-                    // A null result from municipio is not checked here, so a missing municipality
-                    // fails at shp_data_name.Name below and ends in the catch.
+                    // A null result from municipio leaves its message in err_str.
                     shp_data_name = OliviaGlob.mapa.municipio(wksp.PathName, capas.capas_maquetar[index], out muni);
+                    if (shp_data_name == null)
+                        return false;
                     
                     pWorkspaceFactory = new FileGDBWorkspaceFactoryClass();
                     feat_wrk = (IFeatureWorkspace)pWorkspaceFactory.OpenFromFile(wksp.PathName, 0);

@@ -257,7 +257,7 @@ namespace OliviaAddIn.Tests
             NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { new NetTopologySuite.Features.Feature(
                 new NetTopologySuite.Geometries.GeometryFactory().ToGeometry(new NetTopologySuite.Geometries.Envelope(0, 10, 0, 10)),
                 new NetTopologySuite.Features.AttributesTable { { "SECTOR", 1 } }) }, Path.Combine(gdb, "Resultados", "Lejos_Sectores.shp"));
-            Assert.Contains("No se encuentra el municipio sobre el que se está realizando el estudio", maqueta(gdb, "Lejos_Sectores", doc));
+            Assert.Equal(new[] { "No se encuentra el municipio sobre el que se está realizando el estudio" }, maqueta(gdb, "Lejos_Sectores", doc));
         }
 
         [Fact]
