@@ -210,8 +210,11 @@ namespace OliviaAddIn.Tests
                 }
                 if (f.Text.Contains("imagen del cliente")) Modal.Fichero(f, Path.Combine(datos, "cliente.png"));
                 else if (f.Text.Contains("imagen del licitador")) Modal.Fichero(f, Path.Combine(datos, "licitador.jpg"));
-                else if (f.Text.StartsWith("Guardar Documento") && doc != null) Modal.Fichero(f, doc);
-                else if (f.Text.StartsWith("Guardar Documento")) f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                else if (f.Text.StartsWith("Guardar Documento"))
+                {
+                    if (doc != null) Modal.Fichero(f, doc);
+                    else f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                }
                 else return false;
                 return true;
             });
