@@ -38,7 +38,7 @@ namespace OliviaAddIn
         /// <returns></returns>
         public IDatasetName municipio( string dir_shp, string capa, out string muni)
         {
-            IWorkspace workspacee = null;
+            IWorkspace workspace = null;
             IQueryFilter queryFilter = null;
 
             int index;
@@ -78,9 +78,9 @@ namespace OliviaAddIn
 
 
                 wksFactor = new FileGDBWorkspaceFactoryClass();
-                workspacee = (IWorkspace)wksFactor.OpenFromFile(dir_shp, 0);
-                feat_WorkSp = (IFeatureWorkspace)workspacee;
-                featDataset = (IDataset)workspacee;
+                workspace = (IWorkspace)wksFactor.OpenFromFile(dir_shp, 0);
+                feat_WorkSp = (IFeatureWorkspace)workspace;
+                featDataset = (IDataset)workspace;
                 name = featDataset.FullName;
                 wkName = (IWorkspaceName)name;
 
@@ -131,8 +131,8 @@ namespace OliviaAddIn
             PTargetDatasetName.Name = muni;
             PTargetDatasetName.WorkspaceName = wkName;
 
-            var en = workspacee.get_Datasets(esriDatasetType.esriDTFeatureDataset);
-            FunGDB.libera(workspacee);
+            var en = workspace.get_Datasets(esriDatasetType.esriDTFeatureDataset);
+            FunGDB.libera(workspace);
 
             //Miramos si la feature dataset municipio ya está para salir
             featDataset = en.Next();
@@ -537,7 +537,6 @@ namespace OliviaAddIn
 
             ITextElement txtElement = new ParagraphTextElementClass();
             IFrameProperties frameProperties = (IFrameProperties)txtElement;
-            ITextElement pTextElement = txtElement;
             IElement pElement = (IElement)txtElement;
 
             frameProperties.Background = null;
@@ -550,17 +549,17 @@ namespace OliviaAddIn
             textSymbol.HorizontalAlignment = esriTextHorizontalAlignment.esriTHACenter;
             textSymbol.VerticalAlignment = esriTextVerticalAlignment.esriTVACenter;
 
-            pTextElement.Symbol = (ITextSymbol)textSymbol;
+            txtElement.Symbol = textSymbol;
 
             /*
              * Meto en el TXT la fecha del SO
              */
-            pTextElement.Text = DateTime.Today.ToString("MMMM/yyyy").ToUpper();
+            txtElement.Text = DateTime.Today.ToString("MMMM/yyyy").ToUpper();
 
             IEnvelope pEnvelope;
             pEnvelope = new EnvelopeClass();
             pEnvelope.PutCoords(34, 0.6, 37, 1.3);
-            pElement.Geometry = (IGeometry)pEnvelope;
+            pElement.Geometry = pEnvelope;
 
             
             pon_grafico(pElement, vista_activa);
@@ -749,7 +748,7 @@ namespace OliviaAddIn
         /// <param name="vista_activa"></param>
         public void pon_escala_txt(IPageLayout pPageLayout, IActiveView vista_activa)
         {
-            int index;
+            int escala;
             IElement pElement;
             IPoint ep;
             ITextSymbol fontSymbol=null;
@@ -760,12 +759,12 @@ namespace OliviaAddIn
 
             IGraphicsContainer pGraphicsContainer = (IGraphicsContainer)pPageLayout;
 
-            IFrameElement name_title = pGraphicsContainer.FindFrame(pMap);
-            IMapFrame pMapFrame = (IMapFrame)name_title;
+            IFrameElement pFrameElement = pGraphicsContainer.FindFrame(pMap);
+            IMapFrame pMapFrame = (IMapFrame)pFrameElement;
 
-            UID x = new UIDClass();
-            x.Value = "esriCarto.ScaleText";
-            IMapSurroundFrame pMapSurroundFrame = pMapFrame.CreateSurroundFrame(x, null);
+            UID uid = new UIDClass();
+            uid.Value = "esriCarto.ScaleText";
+            IMapSurroundFrame pMapSurroundFrame = pMapFrame.CreateSurroundFrame(uid, null);
 
             IMapSurround pMapSurround = pMapSurroundFrame.MapSurround;
 
@@ -774,24 +773,24 @@ namespace OliviaAddIn
             // exact 2500 also goes up to 3000.
             if (pMap.MapScale < 1000)
             {
-                index = ((int)(pMap.MapScale + 100) / 100) * 100;
-                pMap.MapScale = index;
+                escala = ((int)(pMap.MapScale + 100) / 100) * 100;
+                pMap.MapScale = escala;
             }
             else if (pMap.MapScale < 10000)
             {
-                index = ((int)(pMap.MapScale + 500) / 500) * 500;
-                pMap.MapScale = index;
+                escala = ((int)(pMap.MapScale + 500) / 500) * 500;
+                pMap.MapScale = escala;
             }
             else if (pMap.MapScale < 100000)
             {
-                index = ((int)(pMap.MapScale + 5000) / 5000) * 5000;
-                pMap.MapScale = index;
+                escala = ((int)(pMap.MapScale + 5000) / 5000) * 5000;
+                pMap.MapScale = escala;
             }
             else if (pMap.MapScale < 1000000)
             {
-                index = ((int)(pMap.MapScale + 50000) / 50000) * 50000;
+                escala = ((int)(pMap.MapScale + 50000) / 50000) * 50000;
                 // Scales of one million or more are left unchanged.
-                pMap.MapScale = index;
+                pMap.MapScale = escala;
             }
 
             IScaleText2 pScaleText = (IScaleText2)pMapSurround;
@@ -842,7 +841,6 @@ namespace OliviaAddIn
         {
             ITextElement txtElement = new ParagraphTextElementClass();
             IFrameProperties frameProperties = (IFrameProperties)txtElement;
-            ITextElement pTextElement = txtElement;
             IElement pElement = (IElement)txtElement;
 
             frameProperties.Background = null;
@@ -861,14 +859,14 @@ namespace OliviaAddIn
             
             textSymbol.VerticalAlignment = esriTextVerticalAlignment.esriTVACenter;
 
-            pTextElement.Symbol = (ITextSymbol)textSymbol;
+            txtElement.Symbol = textSymbol;
 
           
             
 
             // Each field is prefixed with "- " even when the entered text is empty.
             string txt = "- " + texto;
-            pTextElement.Text = txt;
+            txtElement.Text = txt;
 
             IEnvelope pEnvelope;
             pEnvelope = new EnvelopeClass();
@@ -970,7 +968,7 @@ namespace OliviaAddIn
         public bool maqueta(IntPtr handle)
         {
             int index;
-            int count_per_page;
+            int n_capas;
             int cont;           
             string muni;
             string name_plantilla;
@@ -1017,8 +1015,8 @@ namespace OliviaAddIn
 
             // Each chosen layer is laid out and saved in turn; any failure stops the loop and
             // returns false, keeping documents already saved.
-            count_per_page = capas.capas_maquetar.Length;
-            for (index = 0; index < count_per_page; index++)
+            n_capas = capas.capas_maquetar.Length;
+            for (index = 0; index < n_capas; index++)
             {
                 try
                 {
