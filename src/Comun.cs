@@ -127,11 +127,11 @@ namespace OliviaAddIn
 		public bool selec_polig(string title, int wnd_handle,out string text_sal,out IGeometry geom_sal)
 		{
 			IFeature feat = null;
-			IFeatureClass ftclass_instala = null;
+			IFeatureClass ftclass_polig = null;
 			IGeometry curr_geom = null;
-			ListCamposVal list_instala;
+			ListCamposVal list_polig;
 
-			list_instala = new ListCamposVal(title, wnd_handle,
+			list_polig = new ListCamposVal(title, wnd_handle,
 				esriGeometryType.esriGeometryPolygon);
 
 			text_sal = "";
@@ -148,14 +148,14 @@ namespace OliviaAddIn
 				int n_val = -1;
 				bool is_str = true;
 
-				capa = list_instala.selec_capa();
+				capa = list_polig.selec_capa();
 				if (capa != null)
 				{
-					n_val = list_instala.selec_campo(out campo);
+					n_val = list_polig.selec_campo(out campo);
 					if ((n_val > -1) && (campo != null))
 					{
 						is_str = FunGDB.is_str_field(capa,campo);
-						n_val = list_instala.selec_valores_campo(campo, out fids, out valores);
+						n_val = list_polig.selec_valores_campo(campo, out fids, out valores);
 						if (n_val >0)
 						{
 							for (int i=0;i<n_val;i++)
@@ -168,13 +168,13 @@ namespace OliviaAddIn
 								else
 									campo_comp = campo + " = " + valores[i];
 								fids = FunGDB.dame_ids_consulta(capa, campo_comp, null);
-								ftclass_instala = FunGDB.abre_ftclass(capa);
+								ftclass_polig = FunGDB.abre_ftclass(capa);
 
-								if ((fids != null)&&(ftclass_instala!=null))
+								if ((fids != null)&&(ftclass_polig!=null))
 								{
 									for (int j=0;j<fids.Length;j++)
 									{
-										feat = ftclass_instala.GetFeature(fids[j]);
+										feat = ftclass_polig.GetFeature(fids[j]);
 										curr_geom = feat.Shape;
 
 										geom_sal = FunGDB.une_geoms(geom_sal, curr_geom);
@@ -185,7 +185,7 @@ namespace OliviaAddIn
 									// shapes from earlier values, each time a value is processed.
 									geom_sal = FunGDB.reproyecta(geom_sal, OliviaGlob.coorsys);
 								}
-								FunGDB.libera(ftclass_instala);
+								FunGDB.libera(ftclass_polig);
 								text_sal += valores[i].Replace(" ",string.Empty);
 							}
 						}
@@ -196,13 +196,13 @@ namespace OliviaAddIn
 			{
 				geom_sal = null;
 			}
-			FunGDB.libera(ftclass_instala);
+			FunGDB.libera(ftclass_polig);
 			FunGDB.libera(feat);
 			// A null result covers three cases: an exception, a cancelled pick, and values that
 			// matched no feature.
 			if (geom_sal == null)
 			{
-				MessageBox.Show("Error al seleccionar capa de polígonos. " + list_instala.err_st,
+				MessageBox.Show("Error al seleccionar capa de polígonos. " + list_polig.err_st,
 					"Olivia",MessageBoxButtons.OK,
 					MessageBoxIcon.Stop);
 				return false;
