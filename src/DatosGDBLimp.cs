@@ -217,10 +217,9 @@ namespace OliviaAddIn
             string consulta = "";
             IQueryFilter filtro = null;
             IGeometry geom = null;
-            IGeometry geom1 = null;
             string nom_class = null;
-            IDatasetName shp_nw_name = null;
-            bool amplia_rest_circ = true;
+            IDatasetName shp_name = null;
+            bool quita_sobresalen = true;
 
             if (limp == null)
             {
@@ -288,7 +287,7 @@ namespace OliviaAddIn
                     err_st = "Error al obtener polígono de datos";
                     return false;
                 }
-                amplia_rest_circ = false;
+                quita_sobresalen = false;
             }
 
             // Street axes cover the whole network, so they cannot be exported without a polygon.
@@ -308,16 +307,16 @@ namespace OliviaAddIn
             // The format contains one underscore, which is why decode_gdb strips two trailing
             // segments.
             fecha_hora = System.DateTime.Now.ToString("yyyyMMdd_Hmmss");
-            if (exporta_data(limp, filtro, nom_class, ambitos, fecha_hora, out shp_nw_name) == false)
+            if (exporta_data(limp, filtro, nom_class, ambitos, fecha_hora, out shp_name) == false)
             {
                 err_st = "Error al exportar data. " + err_st;
                 return false;
             }
             // Later steps read and modify the shapefile through PathData.
-            OliviaGlob.Paths.PathData = OliviaGlob.Paths.DirData + shp_nw_name.Name;
+            OliviaGlob.Paths.PathData = OliviaGlob.Paths.DirData + shp_name.Name;
 
             //quitaremos los ámbitos que sobresalen del área
-            if ((geom != null) && (limp.tipo_tto < 12) && amplia_rest_circ)
+            if ((geom != null) && (limp.tipo_tto < 12) && quita_sobresalen)
             {
                 if (!quita_amb_sobresalen(OliviaGlob.Paths.PathData, geom, 0.4d))
                 {
@@ -378,11 +377,11 @@ namespace OliviaAddIn
             }
 
             //exportaremos la capa ejes/secciones
-            if (exporta_nw(geom_export, limp.geom_rest_acces, limp.rest_circ[limp.tipo_tto], fecha_hora, out shp_nw_name) == false)
+            if (exporta_nw(geom_export, limp.geom_rest_acces, limp.rest_circ[limp.tipo_tto], fecha_hora, out shp_name) == false)
             {
                 return false;
             }
-            OliviaGlob.Paths.PathNW = OliviaGlob.Paths.DirData + shp_nw_name.Name;
+            OliviaGlob.Paths.PathNW = OliviaGlob.Paths.DirData + shp_name.Name;
             return true;
         }
 
@@ -419,9 +418,9 @@ namespace OliviaAddIn
         /// parentheses so its ORs stay grouped. Example: "(a) OR (b)" becomes "((a) OR (b)) AND
         /// (carga &gt;= 50)".
         /// </summary>
-        public IQueryFilter crea_filtro(Limpieza limp, string nomb_class, string consulta, IGeometry geom1)
+        public IQueryFilter crea_filtro(Limpieza limp, string nomb_class, string consulta, IGeometry geom)
         {
-            IQueryFilter filtro = dame_filt_inter(limp, nomb_class, consulta, geom1);
+            IQueryFilter filtro = dame_filt_inter(limp, nomb_class, consulta, geom);
             if (filtro == null)
             {
                 err_st = "Error al intersecar el ámbito de limpieza con la zona de estudio";
@@ -458,7 +457,6 @@ namespace OliviaAddIn
             string nom_shp_data = "";
             string mensaje = "";
             string path_gdb = null;
-            IDatasetName shp_name = null;
 
             shp_data_name = null;
             // Example: tipo_tto 5 with ambits 1 and 3 gives name_export_amb + "T05_A0103" +
@@ -476,12 +474,11 @@ namespace OliviaAddIn
                 nomb_class = null;
             }
             inicia_coords(path_gdb, nomb_class);
-            if (FunGDB.exporta(path_gdb, nomb_class, OliviaGlob.Paths.DirData, nom_shp_data, filtro, out shp_name, out mensaje) == false)
+            if (FunGDB.exporta(path_gdb, nomb_class, OliviaGlob.Paths.DirData, nom_shp_data, filtro, out shp_data_name, out mensaje) == false)
             {
                 err_st = mensaje;
                 return false;
             }
-            shp_data_name = shp_name;
             return true;
         }
     }
