@@ -59,10 +59,10 @@ namespace OliviaAddIn
 
       props.atr_carg_tras = RecogidaDef.tipos_carg_str[0];
       props.atr_carg_lat = RecogidaDef.tipos_carg_str[1];
-      props.atr_varg_sup = RecogidaDef.tipos_carg_str[2];
-      props.atr_varg_bil = RecogidaDef.tipos_carg_str[3];
-      props.atr_varg_bol = RecogidaDef.tipos_carg_str[4];
-      props.atr_varg_lav = RecogidaDef.tipos_carg_str[5];
+      props.atr_carg_sup = RecogidaDef.tipos_carg_str[2];
+      props.atr_carg_bil = RecogidaDef.tipos_carg_str[3];
+      props.atr_carg_bol = RecogidaDef.tipos_carg_str[4];
+      props.atr_carg_lav = RecogidaDef.tipos_carg_str[5];
     }
     protected override void button_reset_Click(object sender, EventArgs e)
     {
@@ -96,10 +96,10 @@ namespace OliviaAddIn
 
       RecogidaDef.tipos_carg_str[0] = props.atr_carg_tras;
       RecogidaDef.tipos_carg_str[1] = props.atr_carg_lat;
-      RecogidaDef.tipos_carg_str[2] = props.atr_varg_sup;
-      RecogidaDef.tipos_carg_str[3] = props.atr_varg_bil;
-      RecogidaDef.tipos_carg_str[4] = props.atr_varg_bol;
-      RecogidaDef.tipos_carg_str[5] = props.atr_varg_lav;
+      RecogidaDef.tipos_carg_str[2] = props.atr_carg_sup;
+      RecogidaDef.tipos_carg_str[3] = props.atr_carg_bil;
+      RecogidaDef.tipos_carg_str[4] = props.atr_carg_bol;
+      RecogidaDef.tipos_carg_str[5] = props.atr_carg_lav;
 
       this.DialogResult = DialogResult.OK;
       Close();
@@ -244,28 +244,28 @@ namespace OliviaAddIn
       }
       [Category("Atributos de Tipo de Carga"), DisplayName("Superior")]
       [Description("Atributo de carga Superior.")]
-      public string atr_varg_sup
+      public string atr_carg_sup
       {
         get { return RecogidaDef.tipos_carg_str[2]; }
         set { RecogidaDef.tipos_carg_str[2] = value; }
       }
       [Category("Atributos de Tipo de Carga"), DisplayName("Bilateral")]
       [Description("Atributo de carga Bilateral.")]
-      public string atr_varg_bil
+      public string atr_carg_bil
       {
         get { return RecogidaDef.tipos_carg_str[3]; }
         set { RecogidaDef.tipos_carg_str[3] = value; }
       }
       [Category("Atributos de Tipo de Carga"), DisplayName("Bolseo")]
       [Description("Atributo de carga Bolseo.")]
-      public string atr_varg_bol
+      public string atr_carg_bol
       {
         get { return RecogidaDef.tipos_carg_str[4]; }
         set { RecogidaDef.tipos_carg_str[4] = value; }
       }
       [Category("Atributos de Tipo de Carga"), DisplayName("Lavado")]
       [Description("Atributo de carga Lavado.")]
-      public string atr_varg_lav
+      public string atr_carg_lav
       {
         get { return RecogidaDef.tipos_carg_str[5]; }
         set { RecogidaDef.tipos_carg_str[5] = value; }
