@@ -100,27 +100,27 @@ namespace OliviaAddIn
 		{
 			try
 			{
-				IDatasetName grup1;
-				IDatasetName capa1;
+				IDatasetName grupo;
+				IDatasetName capa;
 
-				grup1 = grupos.Next();
+				grupo = grupos.Next();
 				capas_l = new List<string>();
 				grupo_l = new List<string>();
-				while (grup1!=null)
+				while (grupo!=null)
 				{
-					IEnumDatasetName capas = grup1.SubsetNames;
-					capa1 = capas.Next();
-					while (capa1!=null)
+					IEnumDatasetName capas = grupo.SubsetNames;
+					capa = capas.Next();
+					while (capa!=null)
 					{
-						if ((capa1.Name.EndsWith(OliviaGlob.gdb.name_sect))
-							|| (capa1.Name.EndsWith(OliviaGlob.gdb.name_ruta_out)))
+						if ((capa.Name.EndsWith(OliviaGlob.gdb.name_sect))
+							|| (capa.Name.EndsWith(OliviaGlob.gdb.name_ruta_out)))
 						{
-							capas_l.Add(capa1.Name);
-							grupo_l.Add(grup1.Name);
+							capas_l.Add(capa.Name);
+							grupo_l.Add(grupo.Name);
 						}
-						capa1 = capas.Next();
+						capa = capas.Next();
 					}
-					grup1 = grupos.Next();
+					grupo = grupos.Next();
 				};
 			}
 			catch (Exception)
@@ -164,15 +164,14 @@ namespace OliviaAddIn
 				// This is set before the selection is checked, so FormClosing does not clear
 				// capas_maquetar after a valid accept.
 				aceptar = true;
-            	object t1;
-				ListBox.SelectedObjectCollection cols1;
-				ListBox.SelectedIndexCollection idxs1;
+				ListBox.SelectedObjectCollection elems;
+				ListBox.SelectedIndexCollection indices;
 
-				idxs1 = listBox_maqueta.SelectedIndices;
-				cols1 = listBox_maqueta.SelectedItems;
+				indices = listBox_maqueta.SelectedIndices;
+				elems = listBox_maqueta.SelectedItems;
 
-				int n1 = cols1.Count;
-				if (n1 == 0)
+				int n = elems.Count;
+				if (n == 0)
 				{
 					MessageBox.Show("No se ha seleccionado ninguna capa para maquetar",
 						"Olivia",MessageBoxButtons.OK,
@@ -180,20 +179,19 @@ namespace OliviaAddIn
 					// The form stays open so the user can pick a layer.
 					return;
 				}
-				capas_maquetar = new string[n1];
-				for (int i1 = 0; i1 < n1; i1++)
+				capas_maquetar = new string[n];
+				for (int i = 0; i < n; i++)
 				{
-					t1 = cols1[i1];
-					capas_maquetar[i1] =t1.ToString();
+					capas_maquetar[i] =elems[i].ToString();
 				}
 
-				n1 = idxs1.Count;
-				grupo_maquetar = new string[n1];
-				for (int i1 = 0; i1 < n1; i1++)
+				n = indices.Count;
+				grupo_maquetar = new string[n];
+				for (int i = 0; i < n; i++)
 				{
 					// This depends on the list box order matching grupo_l, as set up in
 					// ListCapasMaqueta_Shown.
-					grupo_maquetar[i1] = grupo_l[idxs1[i1]];
+					grupo_maquetar[i] = grupo_l[indices[i]];
 				}
 
 				Close();
