@@ -52,7 +52,6 @@ namespace OliviaAddIn
 
         public bool configura_ops_geo(Recogida reco, int modo)
         {
-            string str_cfg_aux;
             string str_modo = "";
 
             
@@ -66,7 +65,7 @@ namespace OliviaAddIn
 
             // Every value is joined with its default ToString, so decimals follow the current
             // culture's separator. The string ends with a trailing space.
-            str_cfg_aux = "/" + str_modo +
+            str_cfg = "/" + str_modo +
                             " /campo_capaci:" + reco.rec_capac +
                             " /kg_max:" + reco.carg_max_vehic +
                             " /campo_kgrecog:" + reco.rec_kg +
@@ -100,9 +99,6 @@ namespace OliviaAddIn
                             " /path_nw:" + OliviaGlob.Paths.PathNW +
                             " ";
             
-            // Asigna la cadena
-            str_cfg = str_cfg_aux;
-
             return true;
         }
     }
@@ -157,7 +153,6 @@ namespace OliviaAddIn
 
         public bool configura_ops_geo(Limpieza limp, int modo)
         {
-            string str_cfg_aux;
             string str_modo = "";
             int restr_cir = 0;
 
@@ -178,7 +173,7 @@ namespace OliviaAddIn
 
             // u_tto is sent as -1 while uds_t_tto keeps its default, and anch_med carries
             // ancho_via.
-            str_cfg_aux = "/" + str_modo +
+            str_cfg = "/" + str_modo +
                             " /t_tto:" + limp.t_tto +
                             " /restr_cir:" + restr_cir +
                             " /u_tto:" + limp.uds_t_tto +
@@ -198,9 +193,6 @@ namespace OliviaAddIn
                             " /path_data:" + OliviaGlob.Paths.PathData +
                             " /path_nw:" + OliviaGlob.Paths.PathNW +
                             " ";
-
-            // Asigna la cadena
-            str_cfg = str_cfg_aux;
 
             return true;
         }

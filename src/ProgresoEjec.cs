@@ -153,7 +153,7 @@ namespace OliviaAddIn
                             TiposActu actu = pide_progr();
 
                             // Si se ha finalizado deja de preguntar por el progreso
-                            if ((int)actu > (int)TiposActu.ActuFinOk) fin_proces = true;
+                            if (actu > TiposActu.ActuFinOk) fin_proces = true;
                             actualiza(actu);
                             antes_tick = System.Environment.TickCount;
                         }
@@ -498,7 +498,7 @@ namespace OliviaAddIn
 
             Process[] pArr = new Process[0]; // Creamos el objeto Proceso
 
-            while (((espera_start && !isrunning) || (!espera_start && isrunning != false)) && cuenta < maxcuenta)
+            while (((espera_start && !isrunning) || (!espera_start && isrunning)) && cuenta < maxcuenta)
             {
                 try
                 {

@@ -280,8 +280,6 @@ namespace OliviaAddIn
                 //Leo el excel
                 using (StreamReader reader = new StreamReader(csv, System.Text.Encoding.Default))
                 {
-                    System.Text.Encoding code = reader.CurrentEncoding;
-
                     //Recorro el fitxer csv
                     while (!reader.EndOfStream)
                     {
