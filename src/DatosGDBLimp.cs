@@ -24,13 +24,13 @@ namespace OliviaAddIn
         /// </summary>
         public void rellena_ftclass()
         {
-            LimpiezaDef.ftclass[0] = OliviaGlob.Capas.ftclass_ejes;
-            for (int i = 1; i < 10; i++)
+            LimpiezaDef.ftclass[(int)LimpiezaDef.AmbitsTra.AmbEjeCalle] = OliviaGlob.Capas.ftclass_ejes;
+            for (int i = (int)LimpiezaDef.AmbitsTra.AmbBordLibreMec; i < (int)LimpiezaDef.AmbitsTra.AmbConte; i++)
             {
                 LimpiezaDef.ftclass[i] = LimpiezaDef.Capas.ftclass_limp_mec;
             }
-            LimpiezaDef.ftclass[10] = LimpiezaDef.Capas.ftclass_cont;
-            for (int i = 11; i < 15; i++)
+            LimpiezaDef.ftclass[(int)LimpiezaDef.AmbitsTra.AmbConte] = LimpiezaDef.Capas.ftclass_cont;
+            for (int i = (int)LimpiezaDef.AmbitsTra.AmbPape; i < (int)LimpiezaDef.AmbitsTra.AmbN; i++)
             {
                 LimpiezaDef.ftclass[i] = LimpiezaDef.Capas.ftclass_mobi;
             }
@@ -42,21 +42,21 @@ namespace OliviaAddIn
         public bool[] lee_amb_gdb(Limpieza limp)
         {
             string consul;
-            bool[] ambitos_gdb = new bool[15];
+            bool[] ambitos_gdb = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             int num_filas;
             string name_class;
 
             // Index 0, the street axes, is always counted in the network gdb, even when path_class
             // is set.
-            name_class = LimpiezaDef.ftclass[0];
-            consul = LimpiezaDef.filtro_str[0];
+            name_class = LimpiezaDef.ftclass[(int)LimpiezaDef.AmbitsTra.AmbEjeCalle];
+            consul = LimpiezaDef.filtro_str[(int)LimpiezaDef.AmbitsTra.AmbEjeCalle];
             num_filas = FunGDB.cuenta_filas_ftclass(OliviaGlob.Paths.PathGdbNw, name_class, consul);
             if (num_filas > 0)
             {
-                ambitos_gdb[0] = true;
+                ambitos_gdb[(int)LimpiezaDef.AmbitsTra.AmbEjeCalle] = true;
             }
 
-            for (int i = 1; i < 15; i++)
+            for (int i = (int)LimpiezaDef.AmbitsTra.AmbBordLibreMec; i < (int)LimpiezaDef.AmbitsTra.AmbN; i++)
             {
                 consul = LimpiezaDef.filtro_str[i];
                 if (path_class != null)
@@ -316,7 +316,7 @@ namespace OliviaAddIn
             OliviaGlob.Paths.PathData = OliviaGlob.Paths.DirData + shp_name.Name;
 
             //quitaremos los ámbitos que sobresalen del área
-            if ((geom != null) && (limp.tipo_tto < 12) && quita_sobresalen)
+            if ((geom != null) && (limp.tipo_tto < (int)LimpiezaDef.TiposTto.TtoPapeVaci) && quita_sobresalen)
             {
                 if (!quita_amb_sobresalen(OliviaGlob.Paths.PathData, geom, 0.4d))
                 {
@@ -330,7 +330,7 @@ namespace OliviaAddIn
             {
                 // With no export polygon the restriction was not subtracted geometrically, so the
                 // ambits inside it are removed from the shapefile here.
-                if (!quita_amb_restric(OliviaGlob.Paths.PathData, limp.geom_rest_acces, limp.tipo_tto < 12))
+                if (!quita_amb_restric(OliviaGlob.Paths.PathData, limp.geom_rest_acces, limp.tipo_tto < (int)LimpiezaDef.TiposTto.TtoPapeVaci))
                 {
                     err_st = "Error al quitar los ámbitos en zona de restricción";
                     return false;
@@ -426,7 +426,7 @@ namespace OliviaAddIn
                 err_st = "Error al intersecar el ámbito de limpieza con la zona de estudio";
                 return null;
             }
-            if ((limp.tipo_tto == 12) && (limp.umbral_reco_conten))
+            if ((limp.tipo_tto == (int)LimpiezaDef.TiposTto.TtoPapeVaci) && (limp.umbral_reco_conten))
             {
                 if (filtro.WhereClause == "")
                     filtro.WhereClause = carga_conten + " >= " + limp.umbral_basura;

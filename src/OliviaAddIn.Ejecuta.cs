@@ -158,7 +158,7 @@ namespace OliviaAddIn
 
             // Bounds the index to the 19 rows of rest_circ, so an unset tipo_tto of -1 fails here.
             // ejec then reports "Error al configurar opciones".
-            if (limp.tipo_tto < 0 || limp.tipo_tto >= 19)
+            if (limp.tipo_tto < 0 || limp.tipo_tto >= (int)LimpiezaDef.TiposTto.TtoN)
                 return false;
 
             if (limp.rest_circ[limp.tipo_tto])

@@ -27,7 +27,7 @@ namespace OliviaAddIn
         public bool[] rest_circ,t_carg_desc;
 
         // Lista de ambientes seleccionados
-        public bool[] amb_tra_sel = new bool[15];
+        public bool[] amb_tra_sel = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
 
         // Propiedades con los valores posibles de ambientes
         public AmbsVal[] ambs_val;
@@ -63,11 +63,11 @@ namespace OliviaAddIn
         /// </summary>
         public bool[] dame_amb(int tto)
         {
-            bool[] ctrl_amb = new bool[15];
+            bool[] ctrl_amb = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             bool ctrl_ele;
             int j;
 
-            for (int i=0; i < 15; i++)
+            for (int i=0; i < (int)LimpiezaDef.AmbitsTra.AmbN; i++)
             {
                 ctrl_ele = false;
                 j = 0;
@@ -91,7 +91,7 @@ namespace OliviaAddIn
         /// </summary>
         private void inicia_matr_restr()
         {
-            rest_circ = new bool[19];
+            rest_circ = new bool[(int)LimpiezaDef.TiposTto.TtoN];
             rest_circ[3] = true;
             rest_circ[5] = true;
             rest_circ[7] = true;
@@ -110,12 +110,12 @@ namespace OliviaAddIn
         /// </summary>
         private void inicia_matr_amb()
         {
-            ambs_val = new AmbsVal[19];
+            ambs_val = new AmbsVal[(int)LimpiezaDef.TiposTto.TtoN];
 
             //1_REPARTO
             ambs_val[0].n_ops = 1;
             ambs_val[0].ambs_ops = new AmbsValOps[ambs_val[0].n_ops];
-            ambs_val[0].ambs_ops[0].ambs = new bool[15];
+            ambs_val[0].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[0].ambs_ops[0].ambs[4] = true;
             ambs_val[0].ambs_ops[0].ambs[5] = true;
             ambs_val[0].ambs_ops[0].ambs[6] = true;
@@ -124,7 +124,7 @@ namespace OliviaAddIn
             //2_REPARTO MOTO
             ambs_val[1].n_ops = 1;
             ambs_val[1].ambs_ops = new AmbsValOps[ambs_val[1].n_ops];
-            ambs_val[1].ambs_ops[0].ambs = new bool[15];
+            ambs_val[1].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             // This row shares the same array object as row 0, so changing one of them at runtime
             // also changes the other.
             ambs_val[1].ambs_ops[0].ambs = ambs_val[0].ambs_ops[0].ambs;
@@ -132,10 +132,10 @@ namespace OliviaAddIn
             //3_REPARTO A PIE
             ambs_val[2].n_ops = 1;
             ambs_val[2].ambs_ops = new AmbsValOps[ambs_val[2].n_ops];
-            ambs_val[2].ambs_ops[0].ambs = new bool[15];
+            ambs_val[2].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             // Replaces the array from the line above with a fresh one; only this second array is
             // kept and filled.
-            ambs_val[2].ambs_ops[0].ambs = new bool[15];
+            ambs_val[2].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[2].ambs_ops[0].ambs[4] = true;
             ambs_val[2].ambs_ops[0].ambs[5] = true;
             ambs_val[2].ambs_ops[0].ambs[6] = true;
@@ -144,33 +144,33 @@ namespace OliviaAddIn
             //4_FREGADORA COCHE
             ambs_val[3].n_ops = 1;
             ambs_val[3].ambs_ops = new AmbsValOps[ambs_val[3].n_ops];
-            ambs_val[3].ambs_ops[0].ambs = new bool[15];
+            ambs_val[3].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[3].ambs_ops[0].ambs[1] = true;
 
             //5_FREGADORA A PIE
             ambs_val[4].n_ops = 1;
             ambs_val[4].ambs_ops = new AmbsValOps[ambs_val[4].n_ops];
-            ambs_val[4].ambs_ops[0].ambs = new bool[15];
+            ambs_val[4].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[4].ambs_ops[0].ambs[4] = true;
             ambs_val[4].ambs_ops[0].ambs[6] = true;
 
             //6_BARRIDO MANUAL
             ambs_val[5].n_ops = 4;
             ambs_val[5].ambs_ops = new AmbsValOps[ambs_val[5].n_ops];
-            ambs_val[5].ambs_ops[0].ambs = new bool[15];
+            ambs_val[5].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[5].ambs_ops[0].ambs[3] = true;
             ambs_val[5].ambs_ops[0].ambs[5] = true;
-            ambs_val[5].ambs_ops[1].ambs = new bool[15];
+            ambs_val[5].ambs_ops[1].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[5].ambs_ops[1].ambs[3] = true;
             ambs_val[5].ambs_ops[1].ambs[4] = true;
             ambs_val[5].ambs_ops[1].ambs[5] = true;
-            ambs_val[5].ambs_ops[2].ambs = new bool[15];
+            ambs_val[5].ambs_ops[2].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[5].ambs_ops[2].ambs[3] = true;
             // Index order inside a row does not matter; each set index only marks that road type
             // as allowed.
             ambs_val[5].ambs_ops[2].ambs[1] = true;
             ambs_val[5].ambs_ops[2].ambs[5] = true;
-            ambs_val[5].ambs_ops[3].ambs = new bool[15];
+            ambs_val[5].ambs_ops[3].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[5].ambs_ops[3].ambs[3] = true;
             ambs_val[5].ambs_ops[3].ambs[1] = true;
             ambs_val[5].ambs_ops[3].ambs[4] = true;
@@ -179,17 +179,17 @@ namespace OliviaAddIn
             //7_BARRIDAPIE PRIMERA
             ambs_val[6].n_ops = 1;
             ambs_val[6].ambs_ops = new AmbsValOps[ambs_val[6].n_ops];
-            ambs_val[6].ambs_ops[0].ambs = new bool[15];
+            ambs_val[6].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[6].ambs_ops[0].ambs[4] = true;
             ambs_val[6].ambs_ops[0].ambs[6] = true;
 
             //8_BARRIDAPIE COMPAÑERO
             ambs_val[7].n_ops = 2;
             ambs_val[7].ambs_ops = new AmbsValOps[ambs_val[7].n_ops];
-            ambs_val[7].ambs_ops[0].ambs = new bool[15];
+            ambs_val[7].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[7].ambs_ops[0].ambs[3] = true;
             ambs_val[7].ambs_ops[0].ambs[1] = true;
-            ambs_val[7].ambs_ops[1].ambs = new bool[15];
+            ambs_val[7].ambs_ops[1].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             // A combination made of road type 0 alone.
             ambs_val[7].ambs_ops[1].ambs[0] = true;
 
@@ -197,25 +197,25 @@ namespace OliviaAddIn
             // 9._Barrido máquina
             ambs_val[8].n_ops = 1;
             ambs_val[8].ambs_ops = new AmbsValOps[ambs_val[8].n_ops];
-            ambs_val[8].ambs_ops[0].ambs = new bool[15];
+            ambs_val[8].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[8].ambs_ops[0].ambs[4] = true;
             ambs_val[8].ambs_ops[0].ambs[6] = true;
             
             // 10._Baldeo hidrante
             ambs_val[9].n_ops = 4;
             ambs_val[9].ambs_ops = new AmbsValOps[ambs_val[9].n_ops];
-            ambs_val[9].ambs_ops[0].ambs = new bool[15];
+            ambs_val[9].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[9].ambs_ops[0].ambs[3] = true;
             ambs_val[9].ambs_ops[0].ambs[5] = true;
-            ambs_val[9].ambs_ops[1].ambs = new bool[15];
+            ambs_val[9].ambs_ops[1].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[9].ambs_ops[1].ambs[3] = true;
             ambs_val[9].ambs_ops[1].ambs[4] = true;
             ambs_val[9].ambs_ops[1].ambs[5] = true;
-            ambs_val[9].ambs_ops[2].ambs = new bool[15];
+            ambs_val[9].ambs_ops[2].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[9].ambs_ops[2].ambs[3] = true;
             ambs_val[9].ambs_ops[2].ambs[1] = true;
             ambs_val[9].ambs_ops[2].ambs[5] = true;
-            ambs_val[9].ambs_ops[3].ambs = new bool[15];
+            ambs_val[9].ambs_ops[3].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[9].ambs_ops[3].ambs[3] = true;
             ambs_val[9].ambs_ops[3].ambs[1] = true;
             ambs_val[9].ambs_ops[3].ambs[4] = true;
@@ -224,20 +224,20 @@ namespace OliviaAddIn
             // 11. Baldeo Hidrante A pie
             ambs_val[10].n_ops = 1;
             ambs_val[10].ambs_ops = new AmbsValOps[ambs_val[10].n_ops];
-            ambs_val[10].ambs_ops[0].ambs = new bool[15];
+            ambs_val[10].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[10].ambs_ops[0].ambs[4] = true;
             ambs_val[10].ambs_ops[0].ambs[6] = true;
 
             // 12. Vaciado papelera
             ambs_val[11].n_ops = 3;
             ambs_val[11].ambs_ops = new AmbsValOps[ambs_val[11].n_ops];
-            ambs_val[11].ambs_ops[0].ambs = new bool[15];
+            ambs_val[11].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[11].ambs_ops[0].ambs[0] = true;
-            ambs_val[11].ambs_ops[1].ambs = new bool[15];
+            ambs_val[11].ambs_ops[1].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[11].ambs_ops[1].ambs[3] = true;
             ambs_val[11].ambs_ops[1].ambs[1] = true;
             ambs_val[11].ambs_ops[1].ambs[5] = true;
-            ambs_val[11].ambs_ops[2].ambs = new bool[15];
+            ambs_val[11].ambs_ops[2].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[11].ambs_ops[2].ambs[3] = true;
             ambs_val[11].ambs_ops[2].ambs[1] = true;
             ambs_val[11].ambs_ops[2].ambs[4] = true;
@@ -246,43 +246,43 @@ namespace OliviaAddIn
             // 13. Lavado pav
             ambs_val[12].n_ops = 1;
             ambs_val[12].ambs_ops = new AmbsValOps[ambs_val[12].n_ops];
-            ambs_val[12].ambs_ops[0].ambs = new bool[15];
+            ambs_val[12].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[12].ambs_ops[0].ambs[11] = true;
 
             // 14. Baldeo
             ambs_val[13].n_ops = 1;
             ambs_val[13].ambs_ops = new AmbsValOps[ambs_val[13].n_ops];
-            ambs_val[13].ambs_ops[0].ambs = new bool[15];
+            ambs_val[13].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[13].ambs_ops[0].ambs[11] = true;
 
             // 15. B2 fregado
             ambs_val[14].n_ops = 1;
             ambs_val[14].ambs_ops = new AmbsValOps[ambs_val[14].n_ops];
-            ambs_val[14].ambs_ops[0].ambs = new bool[15];
+            ambs_val[14].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[14].ambs_ops[0].ambs[10] = true;
 
             // 16. I1 ZUM
             ambs_val[15].n_ops = 1;
             ambs_val[15].ambs_ops = new AmbsValOps[ambs_val[15].n_ops];
-            ambs_val[15].ambs_ops[0].ambs = new bool[15];
+            ambs_val[15].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[15].ambs_ops[0].ambs[12] = true;
 
             // 17. V cap 2500 doble
             ambs_val[16].n_ops = 1;
             ambs_val[16].ambs_ops = new AmbsValOps[ambs_val[16].n_ops];
-            ambs_val[16].ambs_ops[0].ambs = new bool[15];
+            ambs_val[16].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[16].ambs_ops[0].ambs[13] = true;
 
             // 18. V3 barrido colonias
             ambs_val[17].n_ops = 1;
             ambs_val[17].ambs_ops = new AmbsValOps[ambs_val[17].n_ops];
-            ambs_val[17].ambs_ops[0].ambs = new bool[15];
+            ambs_val[17].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[17].ambs_ops[0].ambs[14] = true;
 
             // 19. Calle virtual
             ambs_val[18].n_ops = 3;
             ambs_val[18].ambs_ops = new AmbsValOps[ambs_val[18].n_ops];
-            ambs_val[18].ambs_ops[0].ambs = new bool[15];
+            ambs_val[18].ambs_ops[0].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[18].ambs_ops[0].ambs[1] = true;
             ambs_val[18].ambs_ops[0].ambs[2] = true;
             ambs_val[18].ambs_ops[0].ambs[3] = true;
@@ -292,13 +292,13 @@ namespace OliviaAddIn
             ambs_val[18].ambs_ops[0].ambs[7] = true;
             ambs_val[18].ambs_ops[0].ambs[8] = true;
             ambs_val[18].ambs_ops[0].ambs[9] = true;
-            ambs_val[18].ambs_ops[1].ambs = new bool[15];
+            ambs_val[18].ambs_ops[1].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[18].ambs_ops[1].ambs[10] = true;
             ambs_val[18].ambs_ops[1].ambs[11] = true;
             ambs_val[18].ambs_ops[1].ambs[12] = true;
             ambs_val[18].ambs_ops[1].ambs[13] = true;
             ambs_val[18].ambs_ops[1].ambs[14] = true;
-            ambs_val[18].ambs_ops[2].ambs = new bool[15];
+            ambs_val[18].ambs_ops[2].ambs = new bool[(int)LimpiezaDef.AmbitsTra.AmbN];
             ambs_val[18].ambs_ops[2].ambs[0] = true;
         }
         /// <summary>
@@ -307,7 +307,7 @@ namespace OliviaAddIn
         /// </summary>
         private void inicia_matr_carg_desc()
         {
-            t_carg_desc = new bool[19];
+            t_carg_desc = new bool[(int)LimpiezaDef.TiposTto.TtoN];
             t_carg_desc[0] = false;//"REPARTO";
             t_carg_desc[1] = false;//"REPARTO_MOTO";
             t_carg_desc[2] = true;//"REPARTO_A_PIE";

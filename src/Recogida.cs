@@ -29,7 +29,7 @@ namespace OliviaAddIn
     /// </summary>
     public bool[] tipos_fracc_bool = new bool[5];
     public bool[] tipos_carg_bool = new bool[6];
-    public bool[] tipos_vehic_bool = new bool[3];
+    public bool[] tipos_vehic_bool = new bool[(int)RecogidaDef.TiposVehic.N];
     /// <summary>
     /// A value of -1 means nothing has been selected yet.
     /// </summary>
@@ -118,7 +118,7 @@ namespace OliviaAddIn
     /// Indexed as [loading type 0..6, vehicle 0..2]. The vehicle order follows tipos_vehic_str: 0
     /// is 3 axles, 1 is 2 axles and 2 is satellite.
     /// </summary>
-    public CargaMax[,] cargas_max_vehic = new CargaMax[7,3];
+    public CargaMax[,] cargas_max_vehic = new CargaMax[(int)RecogidaDef.TiposCarga.N, (int)RecogidaDef.TiposVehic.N];
     #endregion
 
     #region Funciones de Recogida
@@ -208,7 +208,7 @@ namespace OliviaAddIn
     private void rellena_carg_offset(int icar, int iveh, int ifrac, int n, int[] info)
     {
       if (cargas_max_vehic[icar,iveh].offset == null)
-        cargas_max_vehic[icar,iveh].offset = new int[n,6];
+        cargas_max_vehic[icar,iveh].offset = new int[n,(int)RecogidaDef.TiposFracción.N];
       for (int i = 0; i < n; i++)
       {
         cargas_max_vehic[icar,iveh].offset[i,ifrac] = info[i];
@@ -319,9 +319,9 @@ namespace OliviaAddIn
       rellena_carg(3,0,n,i_def,info);
 
       // Otras cargas
-      for (int icar = 4; icar < 7; icar++)
+      for (int icar = 4; icar < (int)RecogidaDef.TiposCarga.N; icar++)
       {
-        for (int iveh = 0; iveh < 3; iveh++)
+        for (int iveh = 0; iveh < (int)RecogidaDef.TiposVehic.N; iveh++)
         {
           rellena_carg(icar,iveh,0,0,null);
         }

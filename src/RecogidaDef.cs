@@ -124,26 +124,26 @@ namespace OliviaAddIn
         /// Six slots, one per TiposFracción value from Organica to Otra; Parametros holds the
         /// matching dens_vehi_* fields in the same order.
         /// </summary>
-        public static int[] dens_frac_cami = new int[6];
+        public static int[] dens_frac_cami = new int[(int)TiposFracción.N];
         /// <summary>
         /// Same six-slot fraction order as dens_frac_cami, matching the dens_cont_* fields.
         /// </summary>
-        public static int[] dens_frac_cont = new int[6];
+        public static int[] dens_frac_cont = new int[(int)TiposFracción.N];
         public static int kgrec_cont;
         /// <summary>
         /// Indexed by TiposVehic (Ejes3, Ejes2, Satelite), matching anch_vehi_3, anch_vehi_2 and
         /// anch_vehi_s.
         /// </summary>
-        public static double [] ancho_vehic = new double[3];
+        public static double [] ancho_vehic = new double[(int)TiposVehic.N];
         /// <summary>
         /// Same vehicle order as ancho_vehic, matching rad_giro_3, rad_giro_2 and rad_giro_s.
         /// </summary>
-        public static double[] giro_vehic = new double[3];
+        public static double[] giro_vehic = new double[(int)TiposVehic.N];
         /// <summary>
         /// Seven slots, one per TiposCarga value from Trasera to Otra, matching the t_vaci_*
         /// fields.
         /// </summary>
-        public static int [] t_vaci = new int [7];
+        public static int [] t_vaci = new int [(int)TiposCarga.N];
         public static Campos campos, campos_def;
         /// <summary>
         /// Order matches Lateralidad (Ambos, Dcha, Izqda), so a Lateralidad value below N indexes
