@@ -366,12 +366,12 @@ namespace OliviaAddIn
         }
 
         /// <summary>
-        /// Browses for a file GDB; null when cancelled or when it does not open. With err_str, a
-        /// cancel asks it first and No browses again.
+        /// Browses for a file GDB; null when cancelled or when it does not open. With
+        /// message_noseleccion, a cancel asks it first and No browses again.
         /// </summary>
-        public static IWorkspace selec_gdb(string title, int wnd_handle, string err_str)
+        public static IWorkspace selec_gdb(string title, int wnd_handle, string message_noseleccion)
         {
-            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFileGeodatabasesClass(), err_str);
+            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFileGeodatabasesClass(), message_noseleccion);
             if (obj == null)
                 return null;
             try
@@ -388,15 +388,15 @@ namespace OliviaAddIn
         /// <summary>
         /// Browses for a feature class; its full path, or null when cancelled (asked as in selec_gdb).
         /// </summary>
-        public static string selec_ftcls(string title, int wnd_handle, string err_str)
+        public static string selec_ftcls(string title, int wnd_handle, string message_noseleccion)
         {
-            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFeatureClassesClass(), err_str);
+            IGxObject obj = selec_obj(title, wnd_handle, new GxFilterFeatureClassesClass(), message_noseleccion);
             if (obj == null)
                 return null;
             return obj.FullName;
         }
 
-        private static IGxObject selec_obj(string title, int wnd_handle, IGxObjectFilter filtro, string err_str)
+        private static IGxObject selec_obj(string title, int wnd_handle, IGxObjectFilter filtro, string message_noseleccion)
         {
             IEnumGxObject sel;
             IGxDialog dlg = new GxDialogClass();
@@ -404,7 +404,7 @@ namespace OliviaAddIn
             dlg.ObjectFilter = filtro;
             while (!dlg.DoModalOpen(wnd_handle, out sel) || (sel == null))
             {
-                if ((err_str == null) || (MessageBox.Show(err_str, "Olivia", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No))
+                if ((message_noseleccion == null) || (MessageBox.Show(message_noseleccion, "Olivia", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No))
                     return null;
             }
             return sel.Next();

@@ -216,9 +216,9 @@ namespace OliviaAddIn
             // Any exception is ignored, and the button keeps its previous state.
             try 
             {
-                String err_str = "¿Desea cancelar el proceso?";
+                String message_noseleccion = "¿Desea cancelar el proceso?";
                 string titulo = "Seleccionar GDB de trabajo";
-                dstWs = FunGDB.selec_gdb(titulo, this.Handle.ToInt32(), err_str);
+                dstWs = FunGDB.selec_gdb(titulo, this.Handle.ToInt32(), message_noseleccion);
 
                 if (dstWs != null)
                 {
@@ -245,9 +245,9 @@ namespace OliviaAddIn
             IWorkspace dstWs = null;
             try
             {
-                String err_str = "¿Desea cancelar el proceso?";
+                String message_noseleccion = "¿Desea cancelar el proceso?";
                 string titulo = "Seleccionar la red navegable";
-                dstWs = FunGDB.selec_gdb(titulo, this.Handle.ToInt32(), err_str);
+                dstWs = FunGDB.selec_gdb(titulo, this.Handle.ToInt32(), message_noseleccion);
 
                 if (dstWs != null)
                 {
